@@ -1,0 +1,189 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Video;
+
+public class SesiHissetirmePanelController : MonoBehaviour
+{
+    public static SesiHissetirmePanelController instance;
+
+    [Header("Video")]
+    [SerializeField] private VideoPlayer videoPlayer; // Video oynatmak için kullanacaðýmýz VideoPlayer bileþeni
+    [SerializeField] private RawImage rawImage; // Videoyu göstermek için kullanacaðýmýz RawImage bileþeni
+    public Button pausePlayButton; // Video oynatmaya baþlamak için kullanacaðýmýz Button bileþeni
+    public Button sarkiButton;
+    public Button tekerlemeBUtton;
+    [Space(5)]
+    public Sprite playSprite;
+    public Sprite pauseSprite;
+    [Space(5)]
+    [Space(5)]
+    public Sprite sarkiEnabled;
+    public Sprite sarkiDisabled;
+    public Sprite tekerlemeEnabled;
+    public Sprite tekerlemeDisabled;
+
+    public List<string> _videosPath;
+    public string uzanti = ".webm";
+
+    private int _currentLetterId;
+
+    private void Awake()
+    {
+        instance = this;
+        _currentLetterId = GameManager.instance.GetLetter();
+    }
+
+    private void Start()
+    {
+        if (PlayerPrefs.GetInt("Ses") == 0)
+        {
+            videoPlayer.SetDirectAudioMute(0, false);
+        }
+        else if (PlayerPrefs.GetInt("Ses") == 1)
+        {
+            videoPlayer.SetDirectAudioMute(0, true);
+        }
+
+        SesiHissetirme();
+    }
+
+    private void SesiHissetirme()
+    {
+        _videosPath = new List<string>();
+        _videosPath.Clear();
+        for (int i = 0; i < GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos.Length; i++)
+        {
+            _videosPath.Add(Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos[i] + uzanti)); // Video dosyasýnýn yolunu alýyoruz
+        }
+
+        VideoPlayerController(0);
+        pausePlayButton.image.sprite = playSprite;
+
+        if (PlayerPrefs.GetInt("SesiHis") == 0)
+        {
+            sarkiButton.interactable = false;
+            sarkiButton.image.sprite = sarkiDisabled;
+            tekerlemeBUtton.interactable = true;
+            tekerlemeBUtton.image.sprite = tekerlemeEnabled;
+        }
+        else if (PlayerPrefs.GetInt("SesiHis") == 1)
+        {
+            sarkiButton.interactable = true;
+            sarkiButton.image.sprite = sarkiEnabled;
+            tekerlemeBUtton.interactable = false;
+            tekerlemeBUtton.image.sprite = tekerlemeDisabled;
+        }
+    }
+
+    public void ReplayButton()
+    {
+        videoPlayer.frame = 0;
+        videoPlayer.Play(); // Videoyu oynatýyoruz
+        CheckButtonImage();
+    }
+
+    public void PlayPauseButton()
+    {
+        if (!videoPlayer.isPlaying)
+        {
+            videoPlayer.Play();
+            pausePlayButton.image.sprite = pauseSprite;
+            videoPlayer.loopPointReached += VideoEnded;
+        }
+        else
+        {
+            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+            pausePlayButton.image.sprite = playSprite;
+        }
+    }
+
+    void VideoEnded(VideoPlayer vp)
+    {
+        videoPlayer.frame = 0;
+        videoPlayer.Pause(); // Videoyu duraklatýyoruz
+        pausePlayButton.image.sprite = playSprite;
+
+    }
+
+    public void SongButton()
+    {
+        PlayerPrefs.SetInt("SesiHis", 0);
+        StartCoroutine(DelayMethod(3));
+    }
+
+    public void RhymeButton()
+    {
+        PlayerPrefs.SetInt("SesiHis", 1);
+        StartCoroutine(DelayMethod(3));
+    }
+
+    private void VideoPlayerController(int id)
+    {
+        videoPlayer.url = _videosPath[id]; // Video dosyasýnýn yolunu VideoPlayer'a atýyoruz
+        videoPlayer.Prepare(); // Videoyu hazýrlýyoruz
+        videoPlayer.prepareCompleted += (VideoPlayer source) =>
+        {
+            videoPlayer.frame = 0;
+            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+        };
+
+        rawImage.gameObject.SetActive(true);
+        SetAlpha(1);
+        rawImage.transform.DOScale(new Vector3(0, 0, 0), 0.5f).From().SetDelay(1);
+    }
+
+    private void OnVideoPrepared(VideoPlayer vp)
+    {
+        SetAlpha(1);
+        rawImage.transform.DOScale(new Vector3(0, 0, 0), 0.5f).From();
+    }
+
+    private void CheckButtonImage()
+    {
+        if (videoPlayer.isPlaying) // Eðer video oynatýlýyorsa
+            pausePlayButton.image.sprite = pauseSprite;
+        else
+            pausePlayButton.image.sprite = playSprite;
+    }
+
+    public void StopVideo()
+    {
+        videoPlayer.Pause();
+        videoPlayer.url = Path.Combine(Application.streamingAssetsPath, "00" + uzanti);
+        videoPlayer.Prepare();
+        videoPlayer.Pause();
+        videoPlayer.frame = 0;
+        videoPlayer.Pause();
+        pausePlayButton.image.sprite = playSprite;
+        _videosPath.Clear();
+        SetAlpha(0);
+        rawImage.gameObject.SetActive(false);
+
+    }
+
+    public void BackAndMainButton(int id)
+    {
+        StartCoroutine(DelayMethod(id));
+    }
+
+    IEnumerator DelayMethod(int i)
+    {
+        yield return new WaitForSeconds(0.1f);
+        SceneManager.LoadScene(i);
+    }
+
+    private void SetAlpha(float alpha)
+    {
+        if(rawImage != null)
+        {
+            Color currentColor = rawImage.color;
+            currentColor.a = alpha;
+            rawImage.color = currentColor;
+        }
+    }
+}

@@ -1,0 +1,327 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class EtkinlikZamaniUc : MonoBehaviour
+{
+    [HideInInspector] public bool isGameStart;
+    [HideInInspector] public bool isGameOver;
+
+    [Header("Health")] public GameObject[] healths;
+    int _healthCount;
+    [Space(5)] public GameObject mask;
+    public GameObject mask_levelEnd;
+    public AudioSource audioSource;
+    [Space(5)] public GameObject trueAction;
+    public GameObject falseAction;
+    public EtkinlikZamaniLevelThree etkinlikZamaniLevelThree;
+    public Transform winEffect;
+    public Transform gameOverEffect;
+    public int levelCount;
+    public Button nextButton;
+    public Button backButton;
+    [Space(5)] public Sprite nextEnabled;
+    public Sprite nextDisabled;
+    public Sprite backEnabled;
+    public Sprite backDisabled;
+    public TextMeshProUGUI levelCountText;
+
+    public AudioClip sureBittiSes;
+    public AudioClip hakkinBittiSes;
+    public AudioClip bilemedinSes;
+    public AudioClip dogruCozumSes;
+    public AudioClip tebriklerSes;
+
+    public string[] words1;
+    public string[] words2;
+    public string[] words3;
+
+    public Button[] replayButtons;
+    private bool isGameExit;
+
+    public int currentLetterId;
+
+    public List<string> level3KelimelerList = new List<string>();
+    public List<Sprite> level3ResimlerList = new List<Sprite>();
+
+    void Awake()
+    {
+        currentLetterId = GameManager.instance.GetLetter();
+    }
+
+    void Start()
+    {
+        mask_levelEnd.SetActive(false);
+    }
+
+    public void StartAction()
+    {
+        StartActionLevel();
+        StartHealth();
+        if (PlayerPrefs.GetInt("Ses") == 0)
+        {
+            audioSource.mute = false;
+        }
+        else if (PlayerPrefs.GetInt("Ses") == 1)
+        {
+            audioSource.mute = true;
+        }
+
+        isGameOver = false;
+        GetWordsFromDataSOThree();
+    }
+
+    public void StartActionLevel()
+    {
+        if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1 &&
+            GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            levelCount = 3;
+        }
+        else if (!GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1 &&
+                 GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            levelCount = 2;
+        }
+        else if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1 &&
+                 !GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            levelCount = 2;
+        }
+        else if (!GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1 &&
+                 !GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            levelCount = 1;
+        }
+
+        BackNextButtonsState();
+
+        SetLevelText(levelCount);
+    }
+
+    void SetLevelText(int count)
+    {
+        int a = GameManager.instance.letterDataSo[currentLetterId].toplamEtkinlikSayisi;
+        levelCountText.text = count.ToString() + " / " + a.ToString();
+    }
+
+    void BackNextButtonsState()
+    {
+        nextButton.interactable = false;
+        nextButton.image.sprite = nextDisabled;
+
+        if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            BackButtonState(true, backEnabled);
+        }
+        else if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1)
+        {
+            BackButtonState(true, backEnabled);
+        }
+        else { BackButtonState(false, backDisabled); }
+    }
+
+    private void BackButtonState(bool b, Sprite s)
+    {
+        backButton.interactable = b;
+        backButton.image.sprite = s;
+    }
+
+    #region * Health
+
+    public void HealthDecrease()
+    {
+        if (_healthCount > 0)
+        {
+            _healthCount--;
+            GameManager.instance.SetEtkinlikZamaniHealth(_healthCount,
+                GameManager.instance.letterDataSo[currentLetterId].harf_kucuk);
+            if (_healthCount == 2)
+            {
+                healths[2].SetActive(false);
+            }
+            else if (_healthCount == 1)
+            {
+                healths[1].SetActive(false);
+            }
+            else if (_healthCount == 0)
+            {
+                isGameStart = false;
+                isGameOver = true;
+                healths[0].SetActive(false);
+                StartCoroutine(DelayGameFinishFromGameOver(bilemedinSes.length));
+            }
+        }
+    }
+
+    IEnumerator DelayGameFinishFromGameOver(float delay)
+    {
+        mask.SetActive(true);
+        yield return new WaitForSeconds(delay);
+        GameFinish(gameOverEffect.gameObject, hakkinBittiSes);
+        mask.SetActive(false);
+    }
+
+    #endregion
+
+    #region * EtkinlikZamani
+
+    public void EtkinlikZamani()
+    {
+        isGameExit = false;
+        winEffect.gameObject.SetActive(false);
+        gameOverEffect.gameObject.SetActive(false);
+    }
+
+    #endregion
+
+    #region * LEVEL OPERATIONS
+
+    void GetWordsFromDataSOThree()
+    {
+        words3 = GameManager.instance.letterDataSo[currentLetterId].etkinlikKelimelerLevel3[0].Split('-');
+        for (int i = 0; i < words3.Length; i++)
+        {
+            level3KelimelerList.Add(words3[i].Trim());
+            etkinlikZamaniLevelThree.level3KelimelerList.Add(words3[i].Trim());
+        }
+
+        for (int i = 0; i < GameManager.instance.letterDataSo[currentLetterId].EtkinlikZamanilevel3Resimler.Length; i++)
+        {
+            level3ResimlerList.Add(GameManager.instance.letterDataSo[currentLetterId].EtkinlikZamanilevel3Resimler[i]);
+            etkinlikZamaniLevelThree.level3ResimlerList.Add(GameManager.instance.letterDataSo[currentLetterId]
+                .EtkinlikZamanilevel3Resimler[i]);
+        }
+    }
+
+    #region * Action Buttons
+
+    public void AudioPlay(AudioClip clip)
+    {
+        audioSource.PlayOneShot(clip);
+    }
+
+    public void FailChoose()
+    {
+        audioSource.PlayOneShot(bilemedinSes);
+        ActionFalseMethod();
+    }
+
+    public void SolvedPuzzle()
+    {
+        audioSource.PlayOneShot(dogruCozumSes);
+        StartCoroutine(ActionTrueMethod());
+    }
+
+    IEnumerator ActionTrueMethod()
+    {
+        isGameStart = false;
+
+        trueAction.gameObject.SetActive(true);
+        mask.SetActive(true);
+        yield return new WaitForSeconds(1.5f);
+        trueAction.gameObject.SetActive(false);
+        etkinlikZamaniLevelThree.ClearDataAfterChoose();
+        mask.SetActive(false);
+        isGameStart = true;
+    }
+
+    void ActionFalseMethod()
+    {
+        isGameStart = false;
+
+        falseAction.gameObject.SetActive(true);
+        mask.SetActive(true);
+        falseAction.transform.DOScale(Vector3.zero, 1.5f).From().OnComplete(() =>
+        {
+            falseAction.gameObject.SetActive(false);
+            etkinlikZamaniLevelThree.ClearDataAfterChoose();
+            mask.SetActive(false);
+            isGameStart = true;
+        });
+    }
+
+    #endregion
+
+
+    public void LevelWin()
+    {
+        mask_levelEnd.SetActive(true);
+        GameFinish(winEffect.gameObject, tebriklerSes);
+    }
+
+    void GameFinish(GameObject effect, AudioClip ses)
+    {
+        effect.gameObject.SetActive(true);
+        audioSource.PlayOneShot(ses);
+        isGameStart = false;
+        StartCoroutine(DisabledButton(ses.length));
+    }
+
+    IEnumerator DisabledButton(float delay)
+    {
+        replayButtons[0].interactable = false;
+        replayButtons[1].interactable = false;
+        yield return new WaitForSeconds(delay);
+
+        replayButtons[0].interactable = true;
+        replayButtons[1].interactable = true;
+    }
+
+    public void CheckButton()
+    {
+        etkinlikZamaniLevelThree.CheckButton();
+    }
+
+    #region * Health
+
+    private void StartHealth()
+    {
+        GameManager.instance.SetEtkinlikZamaniHealth(3,
+            GameManager.instance.letterDataSo[currentLetterId].harf_kucuk);
+        _healthCount = 3;
+        foreach (var h in healths)
+        {
+            h.SetActive(false);
+        }
+
+        for (int i = 0; i < _healthCount; i++)
+        {
+            healths[i].SetActive(true);
+        }
+    }
+
+    #endregion
+
+    public void BackLevelButton()
+    {
+        int indis = SceneManager.GetActiveScene().buildIndex;
+        if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik2)
+        {
+            SceneManager.LoadScene(indis - 1);
+        }
+        else if (GameManager.instance.letterDataSo[currentLetterId].isEtkinlik1)
+        {
+            SceneManager.LoadScene(indis - 2);
+        }
+    }
+
+    public void RestartLevel()
+    {
+        GameManager.instance.SetEtkinlikZamaniHealth(3,
+            GameManager.instance.letterDataSo[currentLetterId].harf_kucuk);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+    }
+
+    public void GetLevel(int i)
+    {
+        SceneManager.LoadScene(i);
+    }
+
+    #endregion
+}
