@@ -1,4 +1,3 @@
-using Scripts.SO;
 using UnityEngine;
 using UnityEngine.Video;
 using UnityEngine.UI;

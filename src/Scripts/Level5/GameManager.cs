@@ -13,7 +13,9 @@ public class GameManager : MonoBehaviour
 
     private void Awake()
     {
+        if (instance != null && instance != this) { Destroy(gameObject); return; }
         instance = this;
+        DontDestroyOnLoad(this);
     }
 
     public void SetLetter(int id)

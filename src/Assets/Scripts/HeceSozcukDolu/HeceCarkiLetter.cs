@@ -1,5 +1,4 @@
 using EasyUI.PickerWheelUI;
-using PickerWheelUIExample;
 using TMPro;
 using UnityEngine;
 

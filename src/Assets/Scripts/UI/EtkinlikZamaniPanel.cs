@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PickerWheelUIExample;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;

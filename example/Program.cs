@@ -1,0 +1,71 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Scenes.Register();
+        Engine.reported += Console.WriteLine;
+        Load(args.Length > 0 ? args[0] : "0");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            var parts = line.Trim().Split(' ', 2);
+            var arg = parts.Length > 1 ? parts[1] : "";
+            switch (parts[0])
+            {
+                case "click":
+                    if (!Engine.Click(arg)) Console.WriteLine("no button to press: " + arg);
+                    break;
+                case "press":
+                    var p = arg.Split(' ');
+                    if (p.Length < 2 || !Engine.Press(p[0], float.Parse(p[1], CultureInfo.InvariantCulture))) Console.WriteLine("nothing to press: " + arg);
+                    break;
+                case "key":
+                    Engine.Key(arg.Replace("\\n", "\n").Replace("\\b", "\b"));
+                    break;
+                case "wait":
+                    Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                    break;
+                case "show":
+                    foreach (var shown in Show()) Console.WriteLine(shown);
+                    break;
+                case "load":
+                    Load(arg);
+                    break;
+                case "":
+                    break;
+                default:
+                    Console.WriteLine("commands: click NAME, press NAME X, key TEXT, wait SECONDS, show, load SCENE");
+                    break;
+            }
+        }
+    }
+
+    static void Load(string scene)
+    {
+        if (Engine.HasScene(scene)) Engine.Load(scene);
+        else Console.WriteLine("scene " + scene + " is not built yet");
+    }
+
+    public static string[] Show() => Engine.ActiveObjects.Select(Describe).Where(d => d != null).ToArray();
+
+    static string Describe(GameObject go)
+    {
+        var parts = new System.Collections.Generic.List<string>();
+        var text = go.GetComponent<TextMeshProUGUI>();
+        if (text != null && !string.IsNullOrEmpty(text.text)) parts.Add("\"" + text.text + "\"");
+        var sprite = go.GetComponent<Image>()?.sprite ?? go.GetComponent<SpriteRenderer>()?.sprite;
+        if (sprite != null) parts.Add("sprite " + sprite.name);
+        var graphic = go.GetComponent<Graphic>();
+        if (graphic != null && graphic.color != Color.white && (parts.Count > 0 || go.GetComponent<Button>() != null)) parts.Add("color " + graphic.color);
+        var button = go.GetComponent<Button>();
+        if (button != null) parts.Add(button.enabled && button.interactable ? "[button]" : "[locked]");
+        return parts.Count == 0 ? null : go.name + ": " + string.Join(" ", parts);
+    }
+}

@@ -1,0 +1,81 @@
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using static Build;
+
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Engine.streamingAssetsPath = Path.Combine(Root, "src", "Assets", "StreamingAssets");
+        Engine.RegisterScene(0, "Anasayfa", Scene(Anasayfa));
+        Engine.RegisterScene(1, "Harfler", Scene(Harfler));
+        Engine.RegisterScene(2, "HarfMenu", Scene(HarfMenu));
+        Engine.RegisterScene(15, "MatematikAnasayfa", Scene(MatematikAnasayfa));
+    }
+
+    static void SoundSetting()
+    {
+        var sound = Script<SoundController>();
+        Fill();
+        Bind("sesButton", sound, "SesKontrol");
+    }
+
+    static void Anasayfa()
+    {
+        GameManager();
+        var main = Script<MainSceneController>();
+        main.akilliTahtaLink = "https://example.com/akilli-tahta";
+        main.fenneVexLink = "https://example.com/fennevex";
+        var menu = Obj("mainMenu", main.transform, false).transform;
+        main.mainMenu = (RectTransform)menu;
+        Button("harflerButton", menu, main, "GetScene", 1);
+        Button("matematikButton", menu, main, "GetGame", "MatematikAnasayfa");
+        Button("akilliTahtaButton", menu, main, "GotToLink");
+        Button("fenneVexButton", menu, main, "GotToPixLink");
+        SoundSetting();
+    }
+
+    static void Harfler()
+    {
+        var gm = GameManager();
+        var harfler = Script<HarflerSceneManager>();
+        for (int i = 0; i < gm.letterDataSo.Length; i++)
+            Button(gm.letterDataSo[i].harf_kucuk, harfler.transform, harfler, "ChooseLetter", i);
+        Button("backButton", harfler.transform, harfler, "BackButton");
+    }
+
+    static void HarfMenu()
+    {
+        GameManager();
+        var menu = Script<MenuSceneGetDatas>();
+        var letters = Script<LettersManager>();
+        Fill(("menuButtons", 9), ("menuNormal", 9), ("menuSelected", 9), ("renkliHecelerButtonResimler", 4));
+        string[] names = { "sesiHissettirme", "sesiTanima", "etkinlikZamani", "okumaVeYazma", "heceVeSozcukler", "heceCarki", "sozcukBulma", "cumleler", "metinler" };
+        for (int i = 0; i < 9; i++) letters.menuButtons[i].name = names[i];
+        Bind("sesiHissettirme", menu, "SesiHissettirme");
+        Bind("sesiHissettirme", menu, "GetScene", 3);
+        Bind("sesiTanima", menu, "GetScene", 4);
+        Bind("etkinlikZamani", menu, "EtkinlikZamaniButton");
+        Bind("okumaVeYazma", menu, "OkumaVeYazma");
+        Bind("okumaVeYazma", menu, "GetScene", 8);
+        Bind("heceVeSozcukler", menu, "GetScene", 9);
+        Bind("heceCarki", menu, "GetScene", 10);
+        Bind("sozcukBulma", menu, "SozcukBulmaButton");
+        Bind("cumleler", menu, "CumlelerButton");
+        Bind("renkliHecelerButton", menu, "RenkliHecelerPressed");
+        Button("backButton", menu.transform, menu, "GetScene", 1);
+        SoundSetting();
+    }
+
+    static void MatematikAnasayfa()
+    {
+        GameManager();
+        var math = Script<MatematikAnasayfa>();
+        var loader = Script<SceneLoadManager>();
+        Button("toplamaButton", math.transform, math, "GetScene", 16);
+        Button("yarisButton", math.transform, math, "GetGame", "YarisMenu");
+        Button("anasayfaButton", math.transform, loader, "LoadScene", 0);
+    }
+}
