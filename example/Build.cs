@@ -119,6 +119,9 @@ public static class Build
         return Add(type, name, parent);
     }
 
+    public static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+
     public static GameObject Get(string name) => Engine.FindAny(name);
 
     public static T Get<T>(string name) => Get(name).GetComponent<T>();

@@ -62,6 +62,11 @@ public static class Program
         if (text != null && !string.IsNullOrEmpty(text.text)) parts.Add("\"" + text.text + "\"");
         var sprite = go.GetComponent<Image>()?.sprite ?? go.GetComponent<SpriteRenderer>()?.sprite;
         if (sprite != null) parts.Add("sprite " + sprite.name);
+        var image = go.GetComponent<Image>();
+        if (image != null && image.fillAmount < 1) parts.Add("fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+        if (go.GetComponent<RawImage>() != null) parts.Add("picture");
+        var video = go.GetComponent<UnityEngine.Video.VideoPlayer>();
+        if (video != null) parts.Add("video " + System.IO.Path.GetFileName(video.url) + " frame " + video.frame + "/" + video.frameCount + (video.isPlaying ? " playing" : ""));
         var graphic = go.GetComponent<Graphic>();
         if (graphic != null && graphic.color != Color.white && (parts.Count > 0 || go.GetComponent<Button>() != null)) parts.Add("color " + graphic.color);
         var button = go.GetComponent<Button>();

@@ -12,6 +12,12 @@ public static partial class Scenes
         Engine.RegisterScene(0, "Anasayfa", Scene(Anasayfa));
         Engine.RegisterScene(1, "Harfler", Scene(Harfler));
         Engine.RegisterScene(2, "HarfMenu", Scene(HarfMenu));
+        Engine.RegisterScene(3, "SesiHissettirme", Scene(SesiHissettirme));
+        Engine.RegisterScene(4, "SesiTanima", Scene(SesiTanima));
+        Engine.RegisterScene(8, "OkumaVeYazma", Scene(OkumaVeYazma));
+        Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
+        Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
+        Engine.RegisterScene("MeasureText", Scene(MeasureText));
         Engine.RegisterScene(15, "MatematikAnasayfa", Scene(MatematikAnasayfa));
     }
 

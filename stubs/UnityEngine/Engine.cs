@@ -38,9 +38,11 @@ namespace UnityEngine
         public static event Action resetting;
         public static string streamingAssetsPath = "StreamingAssets";
 
-        internal static int sceneCount => scenes.Count;
+        internal static int sceneCount => scenes.Keys.Count(k => k >= 0);
 
         public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
+
+        public static void RegisterScene(string name, Action build) => scenes[-1 - scenes.Keys.Count(k => k < 0)] = (name, build);
 
         public static void Report(string line)
         {
@@ -386,8 +388,8 @@ namespace UnityEngine
                 return;
             }
             foreach (var go in Live.Where(o => o.transform.parentTransform == null && !o.keep).ToList()) DestroyNow(go);
-            activeScene = new Scene(index, scenes[index].name);
-            Report("scene " + index + " " + scenes[index].name);
+            activeScene = new Scene(Math.Max(index, -1), scenes[index].name);
+            Report("scene " + activeScene.buildIndex + " " + scenes[index].name);
             building = true;
             try
             {

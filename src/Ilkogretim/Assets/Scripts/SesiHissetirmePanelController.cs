@@ -61,7 +61,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
             _videosPath.Add(Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos[i] + uzanti)); // Video dosyasýnýn yolunu alýyoruz
         }
 
-        VideoPlayerController(0);
+        VideoPlayerController(PlayerPrefs.GetInt("SesiHis"));
         pausePlayButton.image.sprite = playSprite;
 
         if (PlayerPrefs.GetInt("SesiHis") == 0)
