@@ -14,6 +14,9 @@ public static partial class Scenes
         Engine.RegisterScene(2, "HarfMenu", Scene(HarfMenu));
         Engine.RegisterScene(3, "SesiHissettirme", Scene(SesiHissettirme));
         Engine.RegisterScene(4, "SesiTanima", Scene(SesiTanima));
+        Engine.RegisterScene(5, "EtkinlikZamani1", Scene(EtkinlikZamani1));
+        Engine.RegisterScene(6, "EtkinlikZamani2", Scene(EtkinlikZamani2));
+        Engine.RegisterScene(7, "EtkinlikZamani3", Scene(EtkinlikZamani3));
         Engine.RegisterScene(8, "OkumaVeYazma", Scene(OkumaVeYazma));
         Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
         Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
