@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public static class Build
 {
     static readonly List<Component> scripts = new List<Component>();
+    public static readonly HashSet<string> Markers = new HashSet<string>();
     static LetterDataSO[] letters;
 
     public static readonly string Root = FindRoot();
@@ -113,6 +114,7 @@ public static class Build
     {
         if (type == typeof(AudioClip)) return new AudioClip(name);
         if (type == typeof(Sprite)) return new Sprite(name);
+        if (type == typeof(GameObject)) Markers.Add(name);
         if (type == typeof(GameObject)) return Obj(name, parent);
         if (!typeof(Component).IsAssignableFrom(type)) return null;
         if (type.Assembly == typeof(GameManager).Assembly) return scripts.FirstOrDefault(type.IsInstanceOfType);

@@ -71,7 +71,7 @@ public static class Program
         if (graphic != null && graphic.color != Color.white && (parts.Count > 0 || go.GetComponent<Button>() != null)) parts.Add("color " + graphic.color);
         var button = go.GetComponent<Button>();
         if (button != null) parts.Add(button.enabled && button.interactable ? "[button]" : "[locked]");
-        if (parts.Count == 0 && go.transform.childCount == 0 && go.GetComponent<Component>() == go.transform) return go.name;
+        if (parts.Count == 0 && Build.Markers.Contains(go.name) && go.transform.childCount == 0) return go.name;
         return parts.Count == 0 ? null : go.name + ": " + string.Join(" ", parts);
     }
 }

@@ -18,6 +18,8 @@ public static partial class Scenes
         Engine.RegisterScene(6, "EtkinlikZamani2", Scene(EtkinlikZamani2));
         Engine.RegisterScene(7, "EtkinlikZamani3", Scene(EtkinlikZamani3));
         Engine.RegisterScene(8, "OkumaVeYazma", Scene(OkumaVeYazma));
+        Engine.RegisterScene(9, "HeceVeSozcukler", Scene(HeceVeSozcukler));
+        Engine.RegisterScene(10, "HeceCarki", Scene(HeceCarki));
         Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
         Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
         Engine.RegisterScene("MeasureText", Scene(MeasureText));

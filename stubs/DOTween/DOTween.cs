@@ -17,10 +17,13 @@ namespace DG.Tweening
         internal Sequence sequence;
 
         internal abstract void Step(float deltaTime);
+    }
 
-        public void Kill()
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t)
         {
-            killed = true;
+            if (t != null) t.killed = true;
         }
     }
 

@@ -73,9 +73,20 @@ namespace UnityEngine
 
         static IEnumerable<GameObject> Live => objects.Where(o => !o.destroyed);
 
-        internal static GameObject Find(string name) => Live.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        internal static GameObject Find(string name) => Live.FirstOrDefault(o => IsAt(o, name) && o.activeInHierarchy);
 
-        public static GameObject FindAny(string name) => Live.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Live.FirstOrDefault(o => o.name == name);
+        public static GameObject FindAny(string name) => Find(name) ?? Live.FirstOrDefault(o => IsAt(o, name));
+
+        static bool IsAt(GameObject go, string path)
+        {
+            var t = go.transform;
+            foreach (var part in path.Split('/').Reverse())
+            {
+                if (t == null || t.gameObject.name != part) return false;
+                t = t.parentTransform;
+            }
+            return true;
+        }
 
         internal static T FindObjectOfType<T>() where T : Object
         {
@@ -160,6 +171,7 @@ namespace UnityEngine
             var sourceGo = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
             var clone = CloneTree(sourceGo, map);
+            clone.name += "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component) Remap(pair.Value, map);
             if (!building) Wake(clone);

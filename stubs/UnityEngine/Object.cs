@@ -180,6 +180,7 @@ namespace UnityEngine
         public Transform root => parentTransform == null ? this : parentTransform.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 
         public Vector3 position
         {
