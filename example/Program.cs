@@ -53,9 +53,15 @@ public static class Program
         else Console.WriteLine("scene " + scene + " is not built yet");
     }
 
-    public static string[] Show() => Engine.ActiveObjects.Select(Describe).Where(d => d != null).ToArray();
+    public static string[] Show()
+    {
+        var objects = Engine.ActiveObjects.ToList();
+        var shared = objects.GroupBy(o => o.name).Where(g => g.Count() > 1).Select(g => g.Key).ToHashSet();
+        return objects.Select(o => Describe(o, shared.Contains(o.name) && o.transform.parent != null ? o.transform.parent.name + "/" + o.name : o.name))
+            .Where(d => d != null).ToArray();
+    }
 
-    static string Describe(GameObject go)
+    static string Describe(GameObject go, string name)
     {
         var parts = new System.Collections.Generic.List<string>();
         var text = go.GetComponent<TextMeshProUGUI>();
@@ -71,7 +77,7 @@ public static class Program
         if (graphic != null && graphic.color != Color.white && (parts.Count > 0 || go.GetComponent<Button>() != null)) parts.Add("color " + graphic.color);
         var button = go.GetComponent<Button>();
         if (button != null) parts.Add(button.enabled && button.interactable ? "[button]" : "[locked]");
-        if (parts.Count == 0 && Build.Markers.Contains(go.name) && go.transform.childCount == 0) return go.name;
-        return parts.Count == 0 ? null : go.name + ": " + string.Join(" ", parts);
+        if (parts.Count == 0 && Build.Markers.Contains(go.name) && go.transform.childCount == 0) return name;
+        return parts.Count == 0 ? null : name + ": " + string.Join(" ", parts);
     }
 }

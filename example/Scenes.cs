@@ -20,6 +20,8 @@ public static partial class Scenes
         Engine.RegisterScene(8, "OkumaVeYazma", Scene(OkumaVeYazma));
         Engine.RegisterScene(9, "HeceVeSozcukler", Scene(HeceVeSozcukler));
         Engine.RegisterScene(10, "HeceCarki", Scene(HeceCarki));
+        Engine.RegisterScene(11, "SozcukBulma", Scene(SozcukBulma));
+        Engine.RegisterScene(12, "HeceBirlestirme", Scene(HeceBirlestirme));
         Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
         Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
         Engine.RegisterScene("MeasureText", Scene(MeasureText));
