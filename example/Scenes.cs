@@ -22,6 +22,8 @@ public static partial class Scenes
         Engine.RegisterScene(10, "HeceCarki", Scene(HeceCarki));
         Engine.RegisterScene(11, "SozcukBulma", Scene(SozcukBulma));
         Engine.RegisterScene(12, "HeceBirlestirme", Scene(HeceBirlestirme));
+        Engine.RegisterScene(13, "CumleTamamlama", Scene(CumleTamamlama));
+        Engine.RegisterScene(14, "CumleOlusturma", Scene(CumleOlusturma));
         Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
         Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
         Engine.RegisterScene("MeasureText", Scene(MeasureText));

@@ -18,13 +18,13 @@ public static partial class Scenes
         return texts;
     }
 
-    static void EndButtons(MonoBehaviour panel, string field)
+    static void EndButtons(MonoBehaviour panel, string field, string next = "NextButton")
     {
         Get(field + "[0]").transform.SetParent(Get("winEffect").transform);
         Get(field + "[1]").transform.SetParent(Get("gameOverEffect").transform);
         Bind(field + "[0]", panel, "RestartLevel");
         Bind(field + "[1]", panel, "RestartLevel");
-        Bind("nextButton", panel, "NextButton");
+        if (next != null) Bind("nextButton", panel, next);
         Button("menuButton", panel.transform, panel, "GetLevel", 2);
     }
 
@@ -47,7 +47,7 @@ public static partial class Scenes
         EndButtons(panel, "replayButtons");
     }
 
-    static T HeceSlot<T>(string name, Transform parent, int count, AudioSource audio) where T : MonoBehaviour
+    static T WordSlot<T>(string name, Transform parent, int count, AudioSource audio, string part = "hece") where T : MonoBehaviour
     {
         var slot = Add<T>(name, parent);
         Set(slot, "audioSource", audio);
@@ -55,7 +55,7 @@ public static partial class Scenes
         var texts = new List<TextMeshProUGUI>();
         for (int i = 0; i < count; i++)
         {
-            buttons[i] = Button("hece" + i, slot.transform, slot, "LetterButton", i).gameObject;
+            buttons[i] = Button(part + i, slot.transform, slot, "LetterButton", i).gameObject;
             texts.Add(buttons[i].AddComponent<TextMeshProUGUI>());
         }
         Set(slot, "buttons", buttons);
@@ -76,9 +76,9 @@ public static partial class Scenes
         var slots3 = new SlotManagerLevel3[6];
         for (int i = 0; i < 6; i++)
         {
-            slots1[i] = HeceSlot<SlotManager>("slot1_" + i, panel.level1.transform, 2, panel.audioSource);
-            slots2[i] = HeceSlot<SlotManagerLevelTwo>("slot2_" + i, panel.level2.transform, 3, panel.audioSource);
-            slots3[i] = HeceSlot<SlotManagerLevel3>("slot3_" + i, panel.level3.transform, 3, panel.audioSource);
+            slots1[i] = WordSlot<SlotManager>("slot1_" + i, panel.level1.transform, 2, panel.audioSource);
+            slots2[i] = WordSlot<SlotManagerLevelTwo>("slot2_" + i, panel.level2.transform, 3, panel.audioSource);
+            slots3[i] = WordSlot<SlotManagerLevel3>("slot3_" + i, panel.level3.transform, 3, panel.audioSource);
         }
         panel.slotManagers = slots1;
         panel.slotManagerLevelTwos = slots2;
