@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Build
 {
-    static readonly List<Component> scripts = new List<Component>();
+    public static readonly List<Component> scripts = new List<Component>();
     public static readonly HashSet<string> Markers = new HashSet<string>();
     static LetterDataSO[] letters;
 

@@ -55,10 +55,17 @@ public static class Program
 
     public static string[] Show()
     {
-        var objects = Engine.ActiveObjects.ToList();
+        var objects = Engine.ActiveObjects.Where(Visible).ToList();
         var shared = objects.GroupBy(o => o.name).Where(g => g.Count() > 1).Select(g => g.Key).ToHashSet();
         return objects.Select(o => Describe(o, shared.Contains(o.name) && o.transform.parent != null ? o.transform.parent.name + "/" + o.name : o.name))
             .Where(d => d != null).ToArray();
+    }
+
+    static bool Visible(GameObject go)
+    {
+        for (var t = go.transform; t != null; t = t.parent)
+            if (t.localScale.x == 0) return false;
+        return true;
     }
 
     static string Describe(GameObject go, string name)

@@ -28,6 +28,11 @@ public static partial class Scenes
         Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
         Engine.RegisterScene("MeasureText", Scene(MeasureText));
         Engine.RegisterScene(15, "MatematikAnasayfa", Scene(MatematikAnasayfa));
+        Engine.RegisterScene(16, "ToplamaIslemi", Scene(ToplamaIslemi));
+        Engine.RegisterScene(17, "YarisMenu", Scene(YarisMenu));
+        Engine.RegisterScene(18, "YarisOyun", Scene(YarisOyun));
+        Engine.RegisterScene("Test", Scene(Test));
+        Engine.RegisterScene("SentenceManager", Scene(SentenceManager));
     }
 
     static void SoundSetting()

@@ -100,6 +100,22 @@ Ilksoruyuayarla();
          butonIcerik.Add(cevap);
          islem_sembol="-";
         }
+        else if(islemler[sayi]=="çarpma")
+        {
+         deger1=Random.Range(2,10);
+         deger2=Random.Range(1,enYuksekDeger/deger1+1);
+         cevap=deger1*deger2;
+         butonIcerik.Add(cevap);
+         islem_sembol="x";
+        }
+        else if(islemler[sayi]=="bölme")
+        {
+         deger2=Random.Range(2,10);
+         cevap=Random.Range(1,enYuksekDeger/deger2+1);
+         deger1=cevap*deger2;
+         butonIcerik.Add(cevap);
+         islem_sembol=":";
+        }
 
         
         
