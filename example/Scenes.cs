@@ -24,13 +24,13 @@ public static partial class Scenes
         Engine.RegisterScene(12, "HeceBirlestirme", Scene(HeceBirlestirme));
         Engine.RegisterScene(13, "CumleTamamlama", Scene(CumleTamamlama));
         Engine.RegisterScene(14, "CumleOlusturma", Scene(CumleOlusturma));
-        Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
-        Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
-        Engine.RegisterScene("MeasureText", Scene(MeasureText));
         Engine.RegisterScene(15, "MatematikAnasayfa", Scene(MatematikAnasayfa));
         Engine.RegisterScene(16, "ToplamaIslemi", Scene(ToplamaIslemi));
         Engine.RegisterScene(17, "YarisMenu", Scene(YarisMenu));
         Engine.RegisterScene(18, "YarisOyun", Scene(YarisOyun));
+        Engine.RegisterScene("KlavyeYazma", Scene(KlavyeYazma));
+        Engine.RegisterScene("AutoTextField", Scene(AutoTextField));
+        Engine.RegisterScene("MeasureText", Scene(MeasureText));
         Engine.RegisterScene("Test", Scene(Test));
         Engine.RegisterScene("SentenceManager", Scene(SentenceManager));
     }

@@ -5,9 +5,6 @@ using Xunit;
 
 public class CumleTests : Game
 {
-    static void Press(string slot, string word) => Click(slot + "/" + Engine.ActiveObjects
-        .First(o => o.transform.parent == Get(slot).transform && o.GetComponent<TextMeshProUGUI>()?.text == word).name);
-
     static void Complete(string slot)
     {
         var group = (Get<CumleTamamlamaSlotThree>(slot)?.wordGroup ?? Get<CumleTamamalamaSlotFour>(slot)?.wordGroup ?? Get<CumleTamamlamaSlotFive>(slot).wordGroup).Split(", ");

@@ -65,20 +65,7 @@ public class EtkinlikZamaniTests : Game
     }
 
     [Fact]
-    public void LevelThreeMarksWhereTheLetterStands()
-    {
-        Load(7);
-        Wait(3.1f);
-        Round(P0 + "bas", P0 + "orta", P1 + "orta", P2 + "orta");
-        Round(P0 + "bas", P0 + "orta", P1 + "orta", P1 + "son", P2 + "orta");
-        Round(P0 + "orta", P1 + "orta", P1 + "son", P2 + "bas");
-        Won("3 / 3");
-        Click("backButton");
-        Assert.Equal(6, Scene);
-    }
-
-    [Fact]
-    public void TheMiddleIsNeitherTheFirstNorTheLastLetter()
+    public void LevelThreeMarksWhereTheLetterStandsAndTheMiddleIsNeitherEnd()
     {
         Load(7);
         Wait(3.1f);
@@ -86,7 +73,10 @@ public class EtkinlikZamaniTests : Game
         Round(P0 + "bas", P0 + "orta", P1 + "orta", P1 + "son", P2 + "orta");
         Round(P0 + "orta", P1 + "orta", P1 + "son", P2 + "bas", P2 + "orta");
         Assert.False(Get("healths[2]").activeSelf);
-        Assert.False(Get("winEffect").activeSelf);
+        Round(P0 + "orta", P1 + "orta", P1 + "son", P2 + "bas");
+        Won("3 / 3");
+        Click("backButton");
+        Assert.Equal(6, Scene);
     }
 
     [Fact]

@@ -34,6 +34,9 @@ public abstract class Game
         return b.gameObject.activeInHierarchy && b.enabled && b.interactable;
     }
 
+    protected static void Press(string parent, string text) => Click(parent + "/" + Engine.ActiveObjects
+        .First(o => o.transform.parent == Get(parent).transform && o.GetComponent<TextMeshProUGUI>()?.text == text).name);
+
     protected static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
 
     protected static string[] Reported(string kind) => Engine.reports.Where(r => r.StartsWith(kind + " ")).Select(r => r.Substring(kind.Length + 1)).ToArray();

@@ -16,9 +16,6 @@ public class SozcukTests : Game
 
     static string Word(string slot) => Get<SlotManager>(slot)?.kelime ?? Get<SlotManagerLevelTwo>(slot)?.kelime ?? Get<SlotManagerLevel3>(slot).kelime;
 
-    static void Press(string slot, string syllable) => Click(slot + "/" + Engine.ActiveObjects
-        .First(o => o.transform.parent == Get(slot).transform && o.GetComponent<TextMeshProUGUI>()?.text == syllable).name);
-
     static void Spell(string slot, int syllables)
     {
         foreach (var hece in Word(slot).Split('-').Take(syllables)) Press(slot, hece);
