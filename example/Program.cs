@@ -39,11 +39,12 @@ public static class Program
                     Load(arg);
                     break;
                 case "":
-                    break;
+                    continue;
                 default:
                     Console.WriteLine("commands: click NAME, press NAME X, key TEXT, wait SECONDS, show, load SCENE");
-                    break;
+                    continue;
             }
+            if (parts[0] == "click" || parts[0] == "press" || parts[0] == "key") Engine.Frame();
         }
     }
 
