@@ -38,14 +38,7 @@ public class CumleTests : Game
         Assert.True(Get("winEffect").activeSelf);
         Assert.Equal("tebriklerSes", Reported("sound").Last());
         Assert.Contains("Dede_ekmek_aldı.", Reported("sound"));
-        Wait(1.1f);
-        Click("replayButtons[0]");
-        Assert.Equal(13, Scene);
-        Click("nextButton");
-        Assert.Equal(14, Scene);
-        Load(13);
-        Click("menuButton");
-        Assert.Equal(2, Scene);
+        ReplayNextAndMenu(13, 14);
         NoErrors();
     }
 

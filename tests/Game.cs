@@ -37,6 +37,18 @@ public abstract class Game
     protected static void Press(string parent, string text) => Click(parent + "/" + Engine.ActiveObjects
         .First(o => o.transform.parent == Get(parent).transform && o.GetComponent<TextMeshProUGUI>()?.text == text).name);
 
+    protected static void ReplayNextAndMenu(int scene, int next)
+    {
+        Wait(1.1f);
+        Click("replayButtons[0]");
+        Assert.Equal(scene, Scene);
+        Click("nextButton");
+        Assert.Equal(next, Scene);
+        Load(scene);
+        Click("menuButton");
+        Assert.Equal(2, Scene);
+    }
+
     protected static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
 
     protected static string[] Reported(string kind) => Engine.reports.Where(r => r.StartsWith(kind + " ")).Select(r => r.Substring(kind.Length + 1)).ToArray();

@@ -53,14 +53,7 @@ public class SozcukTests : Game
         Assert.Equal("tebriklerSes", Reported("sound").Last());
         Assert.False(CanPress("replayButtons[0]"));
         Assert.Equal("1 / 2", Text("levelText"));
-        Wait(1.1f);
-        Click("replayButtons[0]");
-        Assert.Equal(11, Scene);
-        Click("nextButton");
-        Assert.Equal(12, Scene);
-        Load(11);
-        Click("menuButton");
-        Assert.Equal(2, Scene);
+        ReplayNextAndMenu(11, 12);
         NoErrors();
     }
 
