@@ -156,7 +156,14 @@ public class MatematikTests : Game
         Assert.Equal(18, Scene);
         Click("menuButton");
         Wait(0.6f);
-        Assert.Equal(0, Scene);
+        Assert.Equal(17, Scene);
+        Wait(5.2f);
+        Assert.Equal(0, Get<RectTransform>("zorluk_pnl").anchoredPosition.x);
+        Click("toplama");
+        Click("kolay");
+        Click("oynaButton");
+        Wait(0.6f);
+        Assert.Equal(18, Scene);
         NoErrors();
     }
 

@@ -115,6 +115,6 @@ public void muzik_btn()
     IEnumerator menuyeGit()
     {
         yield return new WaitForSeconds(0.5f);
-        SceneManager.LoadScene(0);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
     }
 }
