@@ -41,6 +41,13 @@ public class HeceTests : Game
         Assert.Equal("5 / 8", Text("counterText"));
         Assert.DoesNotContain(Get("targetPos[1]").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
         Assert.True(Slot(0).activeSelf);
+        Click("backButton");
+        for (int i = 0; i < 2; i++)
+        {
+            Click("targetPos[0]/IkiHeceliSlot(Clone)/leftObject");
+            Assert.Equal("el", Reported("sound").Last());
+            Wait(3);
+        }
     }
 
     [Fact]

@@ -53,7 +53,7 @@ public class HeceveSozcuklerSlot : MonoBehaviour
         rightOk.fillAmount = 0f;
     }
 
-    private void Start()
+    private void OnEnable()
     {
 
         HeceveSozcuklerVideoPlay.onNextButtonPreessed += OpenAllTexts;

@@ -57,7 +57,7 @@ public class UcHeceliSlot : MonoBehaviour
         rightOk.fillAmount = 0;
     }
 
-    private void Start()
+    private void OnEnable()
     {
         HeceveSozcuklerVideoPlay.onNextButtonPreessed += OpenAllTexts;
         HeceveSozcuklerSlot.onPressedOtherSlot += PressedOtherSlot;
