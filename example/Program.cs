@@ -80,7 +80,7 @@ public static class Program
         if (image != null && image.fillAmount < 1) parts.Add("fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
         if (go.GetComponent<RawImage>() != null) parts.Add("picture");
         var video = go.GetComponent<UnityEngine.Video.VideoPlayer>();
-        if (video != null) parts.Add("video " + System.IO.Path.GetFileName(video.url) + " frame " + video.frame + "/" + video.frameCount + (video.isPlaying ? " playing" : ""));
+        if (video != null) parts.Add("video " + System.IO.Path.GetFileName(video.url) + " frame " + video.frame + "/" + video.frameCount + (video.isPlaying ? " playing" : "") + (video.GetDirectAudioMute(0) ? " muted" : ""));
         var graphic = go.GetComponent<Graphic>();
         if (graphic != null && graphic.color != Color.white && (parts.Count > 0 || go.GetComponent<Button>() != null)) parts.Add("color " + graphic.color);
         var button = go.GetComponent<Button>();

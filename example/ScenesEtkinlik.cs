@@ -23,7 +23,6 @@ public static partial class Scenes
         Bind("replayButtons[0]", panel, "RestartLevel");
         Bind("replayButtons[1]", panel, "RestartLevel");
         Button("checkButton", panel.transform, panel, "CheckButton");
-        Bind("nextButton", panel, "NextLevelButton");
         Button("menuButton", panel.transform, panel, "GetLevel", 2);
     }
 
@@ -31,12 +30,14 @@ public static partial class Scenes
     {
         EtkinlikZamani<EtkinlikZamaniPanel, EtkinlikZamaniLevelOne>(3, "ButtonOne", "ButtonTwo", "ButtonThird");
         Button("baslatButton", Get("etkinlikZamaniBaslatPanel").transform, Get<EtkinlikZamaniLevelOne>("EtkinlikZamaniLevelOne"), "EZHarfIcindeMi");
+        Bind("nextButton", Get<EtkinlikZamaniPanel>("EtkinlikZamaniPanel"), "NextLevelButton");
     }
 
     static void EtkinlikZamani2()
     {
         EtkinlikZamani<EtkinlikZamaniIki, EtkinlikZamaniLevelTwo>(3, "ButtonOne", "ButtonTwo", "ButtonThird");
         Bind("backButton", Get<EtkinlikZamaniIki>("EtkinlikZamaniIki"), "BackLevelButton");
+        Bind("nextButton", Get<EtkinlikZamaniIki>("EtkinlikZamaniIki"), "NextLevelButton");
     }
 
     static void EtkinlikZamani3()

@@ -85,6 +85,6 @@ public static partial class Scenes
         panel.slotManagerLevel3s = slots3;
         Button("baslatButton", Get("etkinlikBaslatPanel").transform, panel, "EtkinlikBaslatButton");
         Bind("backButton", panel, "BackButton");
-        EndButtons(panel, "tekrarDeneButtons");
+        EndButtons(panel, "tekrarDeneButtons", null);
     }
 }

@@ -97,7 +97,9 @@ public class HeceTests : Game
         Assert.False(CanPress("uiSpinButton"));
         Wait(1.1f);
         var wheel = Get("wheelPiecesParent").transform;
-        Assert.Equal(8, wheel.childCount);
+        var words = wheel.Cast<Transform>().Select(t => t.name).ToList();
+        Assert.Equal(8, words.Count);
+        Assert.Equal(8, wheel.Cast<Transform>().Select(t => t.localPosition).Distinct().Count());
         for (int left = 8; left > 0; left--)
         {
             Click("uiSpinButton");
@@ -105,11 +107,13 @@ public class HeceTests : Game
             Assert.False(CanPress("deleteButton"));
             Wait(4.1f);
             Assert.True(CanPress("deleteButton"));
-            var word = Text("wordTexts[0]") + Text("wordTexts[1]") + Text("wordTexts[2]");
-            Assert.Contains(word, wheel.Cast<Transform>().Select(t => t.name));
+            var heceler = Enumerable.Range(0, 3).Select(i => Text("wordTexts[" + i + "]")).ToArray();
+            var word = string.Concat(heceler);
+            if (word == "erişte") Assert.Equal(new[] { "e", "riş", "te" }, heceler);
+            Assert.True(words.Remove(word));
             Click("deleteButton");
-            Assert.DoesNotContain(word, wheel.Cast<Transform>().Select(t => t.name));
-            Assert.Equal(left - 1, wheel.childCount);
+            Assert.Equal(words, wheel.Cast<Transform>().Select(t => t.name));
+            Assert.Equal(left - 1, Get("linesParent").transform.childCount);
             Assert.Equal("", Text("wordTexts[0]"));
         }
         Assert.False(CanPress("uiSpinButton"));

@@ -76,9 +76,10 @@ public class VideoTests : Game
         Assert.Equal("e_sesi_tanima.webm", Path.GetFileName(Video.url));
         Assert.False(Video.GetDirectAudioMute(0));
         PlaysPausesReplaysAndRewindsAtTheEnd();
-        PlayerPrefs.SetInt("Ses", 1);
+        Load(0);
+        Click("sesButton");
         Load(4);
-        Assert.True(Video.GetDirectAudioMute(0));
+        Assert.Contains(Program.Show(), s => s.StartsWith("videoPlayer: ") && s.EndsWith(" muted"));
         Load(3);
         Assert.True(Video.GetDirectAudioMute(0));
     }

@@ -12,6 +12,7 @@ namespace EasyUI.PickerWheelUI
         public Transform linesParent;
         public Transform wheelPiecesParent;
         [SerializeField] private float spinDuration = 4f;
+        [SerializeField] private float wordDistance = 150f;
 
         private List<string> _words = new List<string>();
         private UnityAction _onSpinEnd;
@@ -51,6 +52,7 @@ namespace EasyUI.PickerWheelUI
                 piece.AddComponent<TextMeshProUGUI>().text = piece.name;
                 piece.transform.SetParent(wheelPiecesParent, false);
                 piece.transform.localEulerAngles = new Vector3(0, 0, -i * pieceAngle);
+                piece.transform.localPosition = new Vector3(Mathf.Sin(i * pieceAngle * Mathf.Deg2Rad), Mathf.Cos(i * pieceAngle * Mathf.Deg2Rad), 0) * wordDistance;
 
                 GameObject line = new GameObject("Line");
                 line.AddComponent<Image>();
@@ -63,12 +65,10 @@ namespace EasyUI.PickerWheelUI
         {
             foreach (Transform piece in wheelPiecesParent)
             {
-                piece.SetParent(null);
                 Destroy(piece.gameObject);
             }
             foreach (Transform line in linesParent)
             {
-                line.SetParent(null);
                 Destroy(line.gameObject);
             }
         }
