@@ -10,6 +10,7 @@ public class CumleTests : Game
         var group = (Get<CumleTamamlamaSlotThree>(slot)?.wordGroup ?? Get<CumleTamamalamaSlotFour>(slot)?.wordGroup ?? Get<CumleTamamlamaSlotFive>(slot).wordGroup).Split(", ");
         Press(slot, group.Last());
         Assert.DoesNotContain("_ _ _ _", Text(slot + "/cumleText"));
+        Press(slot, group.Last());
         Wait(2.6f);
     }
 

@@ -16,7 +16,7 @@ public class KlavyeTests : Game
         Assert.Equal("abcdefghijklmnop", Text("satir0"));
         Type("rs");
         Assert.Equal("abcdefghijklmnop", Text("satir0"));
-        Assert.Equal("s", Text("satir1"));
+        Assert.Equal("rs", Text("satir1"));
         Engine.Key("\n");
         Type("t");
         Assert.Equal("t", Text("satir2"));
@@ -60,16 +60,16 @@ public class KlavyeTests : Game
     static string Lines => Text("satir0") + "|" + Text("satir1") + "|" + Text("satir2");
 
     [Theory]
-    [InlineData("KlavyeYazma", "abcdefghijklmnop|r|", "abcdefghijklmno||")]
-    [InlineData("MeasureText", "abcdefghijklmnop|r|", "abcdefghijklmno||")]
-    [InlineData("AutoTextField", "abcdefghijklmnop|qr|", "abcdefghijklmnop||")]
-    public void ComputerKeyboardFillsLinesWrapsAndDeletes(string scene, string afterTyping, string afterReturnsPastTheLastLine)
+    [InlineData("KlavyeYazma", "abcdefghijklmnop|q|", "abcdefghijklmno|q|")]
+    [InlineData("MeasureText", "abcdefghijklmnop|q|", "abcdefghijklmno|q|")]
+    [InlineData("AutoTextField", "abcdefghijklmnop||", "abcdefghijklmnop||")]
+    public void ComputerKeyboardFillsLinesWrapsAndDeletes(string scene, string afterDeletes, string afterReturnsPastTheLastLine)
     {
         Load(scene);
         Engine.Key("abcdefghijklmnopqr");
-        Assert.Equal(afterTyping, Lines);
+        Assert.Equal("abcdefghijklmnop|qr|", Lines);
         Engine.Key("\n\b\b");
-        Assert.Equal("abcdefghijklmnop||", Lines);
+        Assert.Equal(afterDeletes, Lines);
         Engine.Key("\n\n\b");
         Assert.Equal(afterReturnsPastTheLastLine, Lines);
     }

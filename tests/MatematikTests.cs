@@ -91,6 +91,7 @@ public class MatematikTests : Game
         Click("carpma");
         Click("bolme");
         Click("bolme");
+        Click("toplama");
         Assert.Equal("tikli_kutu", Get<Image>("carpma").sprite.name);
         Assert.Equal("tiksiz_kutu", Get<Image>("bolme").sprite.name);
         Wait(0.3f);
@@ -101,6 +102,8 @@ public class MatematikTests : Game
         Click("normal");
         Click("zor");
         Assert.Equal(new[] { "tiksiz_kutu", "tikli_kutu", "tiksiz_kutu" }, new[] { "normal", "zor", "imkansiz" }.Select(b => Get<Image>(b).sprite.name));
+        Click("cikarma");
+        Assert.Equal("zor", PlayerPrefs.GetString("zorluk"));
         Click("oynaButton");
         Wait(0.6f);
         Assert.Equal(18, Scene);
@@ -133,7 +136,7 @@ public class MatematikTests : Game
     [Fact]
     public void TheRaceIsWonAfterNineRightAnswers()
     {
-        StartRace("toplama");
+        StartRace("toplama", "kolay");
         var button = Answer("erkek", true);
         Click(button.name.Insert(0, "erkek/"));
         Assert.Equal(Color.yellow, button.image.color);
@@ -170,7 +173,7 @@ public class MatematikTests : Game
     [Fact]
     public void AWrongRaceAnswerTurnsRedAndTheHomeButtonEndsTheKeptSources()
     {
-        StartRace("cikarma");
+        StartRace("cikarma", "kolay");
         var wrong = Answer("kiz", false);
         var question = Text("kizSoru_txt");
         Click("kiz/" + wrong.name);

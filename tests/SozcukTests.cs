@@ -126,5 +126,22 @@ public class SozcukTests : Game
         Click(dede + "/hece0");
         Assert.Equal("dede", Text(dede + "/wordText"));
         Assert.True(Get("healths[1]").activeSelf);
+        Get("level2").SetActive(true);
+        var slot = Get<SlotManagerLevelTwo>("slot2_0");
+        slot.kelime = "ka-ra-ra";
+        slot.GetWord();
+        Click("slot2_0/hece" + slot.index);
+        Press("slot2_0", "ra");
+        Press("slot2_0", "ra");
+        Assert.Equal("karara", Text("slot2_0/wordText"));
+        slot.ResetAllObject();
+        slot.kelime = "ka-ya-ka";
+        slot.GetWord();
+        Click("slot2_0/hece" + slot.index);
+        Click("slot2_0/hece" + slot.otherIndex2);
+        Assert.Equal("ka", Text("slot2_0/wordText"));
+        Press("slot2_0", "ya");
+        Press("slot2_0", "ka");
+        Assert.Equal("kayaka", Text("slot2_0/wordText"));
     }
 }

@@ -96,6 +96,8 @@ public class CumleTamamalamaSlotFour : MonoBehaviour
     {
         if (value == index)
         {
+            if (_choose > 0) return;
+            _choose++;
             var str = cumle.Replace("_ _ _ _",fourthWord);
             cumleText.SetText(str);
             audioSource.PlayOneShot(_trueSound);

@@ -107,6 +107,8 @@ public class CumleTamamlamaSlotFive : MonoBehaviour
     {
         if (value == index)
         {
+            if (_choose > 0) return;
+            _choose++;
             var str = cumle.Replace("_ _ _ _",fifthWord);
             cumleText.SetText(str);
             audioSource.PlayOneShot(_trueSound);

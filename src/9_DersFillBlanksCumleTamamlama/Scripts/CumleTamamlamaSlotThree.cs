@@ -83,6 +83,8 @@ public class CumleTamamlamaSlotThree : MonoBehaviour
     {
         if (value == index)
         {
+            if (_choose > 0) return;
+            _choose++;
             var str = cumle.Replace("_ _ _ _",thirdWord);
             cumleText.SetText(str);
             audioSource.PlayOneShot(_trueSound);

@@ -239,7 +239,6 @@ public class menu : MonoBehaviour
     public void topla_btn()
     {
         topla = !topla;
-        PlayerPrefs.SetString("zorluk", "kolay");
         GameObject.Find("sesKaynagi").GetComponent<AudioSource>().PlayOneShot(butonSesi);
         if (topla)
         {
@@ -259,7 +258,6 @@ public class menu : MonoBehaviour
     public void cikar_btn()
     {
         cikar = !cikar;
-        PlayerPrefs.SetString("zorluk", "kolay");
         GameObject.Find("sesKaynagi").GetComponent<AudioSource>().PlayOneShot(butonSesi);
         if (cikar)
         {

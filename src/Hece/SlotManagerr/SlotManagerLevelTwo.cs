@@ -65,6 +65,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
         buttonText[otherIndex].text = splitKelimeler[1].ToString().ToLower();
         buttonText[otherIndex2].text = splitKelimeler[2].ToString().ToLower();
 
+        _isBirIkiAyni = _isBirUcAyni = _isIkiUcAyni = false;
         if (firstWord == secondWord && firstWord != thirdWord)
         {
             _isBirIkiAyni = true;
@@ -165,7 +166,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
         {
             if (_choose == 0 || _choose == 1)
             {
-                if (value == index || value == otherIndex2)
+                if (value == index || (_choose == 0 && value == otherIndex2))
                 {
                     _choose++;
                     if (_choose == 1)
@@ -212,7 +213,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
                 value = otherIndex;
             }
 
-            if (value == otherIndex || value == otherIndex2)
+            if ((_choose == 0 && value == index) || (_choose > 0 && (value == otherIndex || value == otherIndex2)))
             {
                 _choose++;
                 if (_choose == 1)

@@ -52,6 +52,7 @@ public class SanalKlavyeController : MonoBehaviour
             textMeshPros[activeTextIndex].text = textMeshPros[activeTextIndex].text.Substring(0, textMeshPros[activeTextIndex].text.Length - 1);
             activeTextIndex = (activeTextIndex + 1) % textMeshPros.Count; 
             ActivateTextMeshPro(activeTextIndex);
+            textMeshPros[activeTextIndex].text += c;
         }
     }
 

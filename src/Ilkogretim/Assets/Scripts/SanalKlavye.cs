@@ -131,7 +131,11 @@ public class SanalKlavye : MonoBehaviour
         if (textWidth >= textMeshProWidth)
         {
             textMeshPros[activeTextIndex].text = textMeshPros[activeTextIndex].text.Substring(0, textMeshPros[activeTextIndex].text.Length - 1);
-            EnterButton();
+            if (activeTextIndex < textMeshPros.Count - 1)
+            {
+                EnterButton();
+                textMeshPros[activeTextIndex].text += c;
+            }
         }
 
     }
