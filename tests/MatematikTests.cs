@@ -67,6 +67,8 @@ public class MatematikTests : Game
     [Fact]
     public void TheRaceMenuLoadsTogglesAndChecksTheChoices()
     {
+        Load(0);
+        Click("sesButton");
         Load(17);
         Assert.NotEqual(Color.white, Get<Image>("loading").color);
         Assert.False(Get("menu").activeSelf);
@@ -108,6 +110,8 @@ public class MatematikTests : Game
         Wait(0.6f);
         Assert.Equal(18, Scene);
         Assert.True(Get("muzikKaynagi"));
+        Load(0);
+        Assert.Equal("sesKapali", Get<Image>("sesButton").sprite.name);
     }
 
     static int Solve(string question)

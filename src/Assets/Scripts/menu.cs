@@ -46,7 +46,11 @@ public class menu : MonoBehaviour
             zorluk_pnl.anchoredPosition = new Vector2(0, 0);
         }
         squ = DOTween.Sequence();
-        PlayerPrefs.DeleteAll();
+        PlayerPrefs.DeleteKey("çarpma");
+        PlayerPrefs.DeleteKey("bölme");
+        PlayerPrefs.DeleteKey("toplama");
+        PlayerPrefs.DeleteKey("çıkarma");
+        PlayerPrefs.DeleteKey("zorluk");
         squ.Append(karanlik.DOScale(Vector3.zero, 0.5f));
         if (GameObject.Find("sesKaynagi").GetComponent<ses>().acik == true)
         {
