@@ -90,11 +90,11 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
         SlotManager.OnSlotManager += IncreaseSlot;
         SlotManager.OnSlotManagerFalseChoose += HealthDecrease;
 
-        SlotManagerLevelTwo.OnslotmanagerLevelTwo += IncreaseSlot;
-        SlotManagerLevelTwo.OnslotmanagerLevelTwoFalseChoose += HealthDecrease;
+        SlotManagerLevelTwo.OnSlotManagerLevelTwo += IncreaseSlot;
+        SlotManagerLevelTwo.OnSlotManagerLevelTwoFalseChoose += HealthDecrease;
 
-        SlotManagerLevel3.OnslotmanagerLevelThree += IncreaseSlot;
-        SlotManagerLevel3.OnslotmanagerLevelThreeFalseChoose += HealthDecrease;
+        SlotManagerLevel3.OnSlotManagerLevelThree += IncreaseSlot;
+        SlotManagerLevel3.OnSlotManagerLevelThreeFalseChoose += HealthDecrease;
 
         
         SozcukBulmaHBButton();
@@ -105,11 +105,11 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
         SlotManager.OnSlotManager -= IncreaseSlot;
         SlotManager.OnSlotManagerFalseChoose -= HealthDecrease;
 
-        SlotManagerLevelTwo.OnslotmanagerLevelTwo -= IncreaseSlot;
-        SlotManagerLevelTwo.OnslotmanagerLevelTwoFalseChoose -= HealthDecrease;
+        SlotManagerLevelTwo.OnSlotManagerLevelTwo -= IncreaseSlot;
+        SlotManagerLevelTwo.OnSlotManagerLevelTwoFalseChoose -= HealthDecrease;
 
-        SlotManagerLevel3.OnslotmanagerLevelThree -= IncreaseSlot;
-        SlotManagerLevel3.OnslotmanagerLevelThreeFalseChoose -= HealthDecrease;
+        SlotManagerLevel3.OnSlotManagerLevelThree -= IncreaseSlot;
+        SlotManagerLevel3.OnSlotManagerLevelThreeFalseChoose -= HealthDecrease;
     }
 
     public void EtkinlikBaslatButton()
@@ -209,8 +209,8 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
 
     private void SetLevelText(int count)
     {
-        int tempTotal = GameManager.instance.letterDataSo[_currentLetterId].sozcukBulmaToplamEtkinlikSayisi;
-        levelText.text = count.ToString() + " / " + tempTotal.ToString();
+        int toplamEtkinlikSayisi = GameManager.instance.letterDataSo[_currentLetterId].sozcukBulmaToplamEtkinlikSayisi;
+        levelText.text = count.ToString() + " / " + toplamEtkinlikSayisi.ToString();
     }
 
     IEnumerator StartGame()
@@ -447,21 +447,21 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
     
     public void BackButton()
     {
-        int tempIndex = SceneManager.GetActiveScene().buildIndex;
+        int currentSceneIndex = SceneManager.GetActiveScene().buildIndex;
 
         if (GameManager.instance.letterDataSo[_currentLetterId].isHeceBirlestirmeEt2)
         {
-            SceneManager.LoadScene(tempIndex - 1);
+            SceneManager.LoadScene(currentSceneIndex - 1);
         }
             
     }
     public void RestartLevel()
     {
         GameManager.instance.SetSozcukBulmaHealth(3,GameManager.instance.letterDataSo[_currentLetterId].harf_kucuk);
-        int tempIndex = SceneManager.GetActiveScene().buildIndex;
+        int currentSceneIndex = SceneManager.GetActiveScene().buildIndex;
         if (GameManager.instance.letterDataSo[_currentLetterId].isHeceBirlestirmeEt2)
         {
-            SceneManager.LoadScene(tempIndex );
+            SceneManager.LoadScene(currentSceneIndex );
         }
             
     }

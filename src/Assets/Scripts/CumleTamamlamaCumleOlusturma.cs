@@ -116,8 +116,8 @@ public class CumleTamamlamaCumleOlusturma : MonoBehaviour
 
     void SetLevelText(int count)
     {
-        var levelCount = _currentLetterDataSo.cumlelerToplamLevelSayisi;
-        levelText.text = count + " / " + levelCount;
+        var toplamLevelSayisi = _currentLetterDataSo.cumlelerToplamLevelSayisi;
+        levelText.text = count + " / " + toplamLevelSayisi;
     }
 
     private void CumleOlusturmaPanel()

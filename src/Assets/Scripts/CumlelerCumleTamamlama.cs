@@ -13,7 +13,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
     public List<string> sentencesList3 = new List<string>();
     readonly List<string> usedSentencesList3 = new();
     public List<string> kelimelerList3 = new List<string>();
-    readonly List<string> usedtKelimelerList3 = new();
+    readonly List<string> usedKelimelerList3 = new();
     public List<AudioClip> sentencesSounds3 = new List<AudioClip>();
     readonly List<AudioClip> usedSentencesSounds3 = new();
     // level 1
@@ -21,7 +21,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
     public List<string> sentencesList4 = new List<string>();
     readonly List<string> usedSentencesList4 = new();
     public List<string> kelimelerList4 = new List<string>();
-    readonly List<string> usedtKelimelerList4 = new();
+    readonly List<string> usedKelimelerList4 = new();
     public List<AudioClip> sentencesSounds4 = new List<AudioClip>();
     readonly List<AudioClip> usedSentencesSounds4 = new();
     // level 2
@@ -29,7 +29,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
     public List<string> sentencesList5 = new List<string>();
     readonly List<string> usedSentencesList5 = new();
     public List<string> kelimelerList5 = new List<string>();
-    readonly List<string> usedtKelimelerList5 = new();
+    readonly List<string> usedKelimelerList5 = new();
     public List<AudioClip> sentencesSounds5 = new List<AudioClip>();
     readonly List<AudioClip> usedSentencesSounds5 = new();
     
@@ -190,8 +190,8 @@ public class CumlelerCumleTamamlama : MonoBehaviour
 
     void SetLevelText(int count)
     {
-        var levelCount = _currentLetterDataSo.cumlelerToplamLevelSayisi;
-        levelText.text = count + " / " + levelCount;
+        var toplamLevelSayisi = _currentLetterDataSo.cumlelerToplamLevelSayisi;
+        levelText.text = count + " / " + toplamLevelSayisi;
     }
 
     //MakeSentence
@@ -267,7 +267,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
         usedSentencesList3.Add(sentencesList3[_randomWord]);
         sentencesList3.Remove(sentencesList3[_randomWord]);
         
-        usedtKelimelerList3.Add(kelimelerList3[_randomWord]);
+        usedKelimelerList3.Add(kelimelerList3[_randomWord]);
         kelimelerList3.Remove(kelimelerList3[_randomWord]);
         
         usedSentencesSounds3.Add(sentencesSounds3[_randomWord]);
@@ -292,7 +292,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
         usedSentencesList4.Add(sentencesList4[_randomWord]);
         sentencesList4.Remove(sentencesList4[_randomWord]);
         
-        usedtKelimelerList4.Add(kelimelerList4[_randomWord]);
+        usedKelimelerList4.Add(kelimelerList4[_randomWord]);
         kelimelerList4.Remove(kelimelerList4[_randomWord]);
         
         usedSentencesSounds4.Add(sentencesSounds4[_randomWord]);
@@ -320,7 +320,7 @@ public class CumlelerCumleTamamlama : MonoBehaviour
         usedSentencesList5.Add(sentencesList5[_randomWord]);
         sentencesList5.Remove(sentencesList5[_randomWord]);
         
-        usedtKelimelerList5.Add(kelimelerList5[_randomWord]);
+        usedKelimelerList5.Add(kelimelerList5[_randomWord]);
         kelimelerList5.Remove(kelimelerList5[_randomWord]);
         
         usedSentencesSounds5.Add(sentencesSounds5[_randomWord]);

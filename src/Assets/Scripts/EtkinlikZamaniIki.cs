@@ -156,8 +156,8 @@ public class EtkinlikZamaniIki : MonoBehaviour
 
     void SetLevelText(int count)
     {
-        int a = GameManager.instance.letterDataSo[currentLetterId].toplamEtkinlikSayisi;
-        levelCountText.text = count.ToString() + " / " + a.ToString();
+        int maxCount = GameManager.instance.letterDataSo[currentLetterId].toplamEtkinlikSayisi;
+        levelCountText.text = count.ToString() + " / " + maxCount.ToString();
     }
 
     void BackNextButtonsState()

@@ -185,7 +185,7 @@ public class EtkinlikZamaniLevelThree : MonoBehaviour
 
     private void SetButtonCenter(int value)
     {
-        if (CheckEInMiddle(level3KelimelerList[value]))
+        if (CheckLetterInMiddle(level3KelimelerList[value]))
         {
             _isCenter1 = true;
             _trueCount1++;
@@ -195,7 +195,7 @@ public class EtkinlikZamaniLevelThree : MonoBehaviour
             _isCenter1 = false;
         }
 
-        if (CheckEInMiddle(level3KelimelerList[value + 1]))
+        if (CheckLetterInMiddle(level3KelimelerList[value + 1]))
         {
             _isCenter2 = true;
             _trueCount2++;
@@ -205,7 +205,7 @@ public class EtkinlikZamaniLevelThree : MonoBehaviour
             _isCenter2 = false;
         }
 
-        if (CheckEInMiddle(level3KelimelerList[value + 2]))
+        if (CheckLetterInMiddle(level3KelimelerList[value + 2]))
         {
             _isCenter3 = true;
             _trueCount3++;
@@ -216,7 +216,7 @@ public class EtkinlikZamaniLevelThree : MonoBehaviour
         }
     }
 
-    private bool CheckEInMiddle(string word)
+    private bool CheckLetterInMiddle(string word)
     {
         for (int i = 1; i < word.Length - 1; i++)
         {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class LettersManager : MonoBehaviour
 {
-    public static LettersManager insatance;
+    public static LettersManager instance;
 
     int _letterId;
 
@@ -20,7 +20,7 @@ public class LettersManager : MonoBehaviour
 
     private void Start()
     {
-        insatance = this;
+        instance = this;
         CheckButtons();
     }
 

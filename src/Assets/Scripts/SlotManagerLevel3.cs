@@ -31,8 +31,8 @@ public class SlotManagerLevel3 : MonoBehaviour
 
     public List<TextMeshProUGUI> buttonText = new List<TextMeshProUGUI>();
 
-    public static event Action OnslotmanagerLevelThree;
-    public static event Action OnslotmanagerLevelThreeFalseChoose;
+    public static event Action OnSlotManagerLevelThree;
+    public static event Action OnSlotManagerLevelThreeFalseChoose;
 
     public void GetWord()
     {
@@ -75,10 +75,10 @@ public class SlotManagerLevel3 : MonoBehaviour
         _choose = 0;
     }
 
-    public void SetSounds(AudioClip wordSound, AudioClip truClip, AudioClip falseClip, AudioClip tikSound)
+    public void SetSounds(AudioClip wordSound, AudioClip trueClip, AudioClip falseClip, AudioClip tikSound)
     {
         _wordSound = wordSound;
-        _trueSound = truClip;
+        _trueSound = trueClip;
         _falseSound = falseClip;
         _tikSound = tikSound;
     }
@@ -105,7 +105,7 @@ public class SlotManagerLevel3 : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelThree?.Invoke();
+                    OnSlotManagerLevelThree?.Invoke();
                     buttons[otherIndex2].GetComponent<Button>().interactable = false;
                 }
             }
@@ -133,7 +133,7 @@ public class SlotManagerLevel3 : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelThree?.Invoke();
+                    OnSlotManagerLevelThree?.Invoke();
                     buttons[otherIndex2].GetComponent<Button>().interactable = false;
                 }
             }
@@ -158,7 +158,7 @@ public class SlotManagerLevel3 : MonoBehaviour
         {
             falseImage[value].transform.DOScale(0f, 0.5f).OnComplete(() =>
             {
-                OnslotmanagerLevelThreeFalseChoose?.Invoke();
+                OnSlotManagerLevelThreeFalseChoose?.Invoke();
                 falseImage[value].SetActive(false);
             });
         });

@@ -32,8 +32,8 @@ public class SlotManagerLevelTwo : MonoBehaviour
 
     public List<TextMeshProUGUI> buttonText = new List<TextMeshProUGUI>();
 
-    public static event Action OnslotmanagerLevelTwo;
-    public static event Action OnslotmanagerLevelTwoFalseChoose;
+    public static event Action OnSlotManagerLevelTwo;
+    public static event Action OnSlotManagerLevelTwoFalseChoose;
 
     public void GetWord()
     {
@@ -81,10 +81,10 @@ public class SlotManagerLevelTwo : MonoBehaviour
         _choose = 0;
     }
 
-    public void SetSounds(AudioClip wordSound, AudioClip truClip, AudioClip falseClip, AudioClip tikSound)
+    public void SetSounds(AudioClip wordSound, AudioClip trueClip, AudioClip falseClip, AudioClip tikSound)
     {
         _wordSound = wordSound;
-        _trueSound = truClip;
+        _trueSound = trueClip;
         _falseSound = falseClip;
         _tikSound = tikSound;
     }
@@ -119,7 +119,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelTwo?.Invoke();
+                    OnSlotManagerLevelTwo?.Invoke();
                 }
             }
             else
@@ -154,7 +154,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelTwo?.Invoke();
+                    OnSlotManagerLevelTwo?.Invoke();
                 }
             }
             else
@@ -201,7 +201,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelTwo?.Invoke();
+                    OnSlotManagerLevelTwo?.Invoke();
                 }
             }
         }
@@ -238,7 +238,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
                     trueImage.SetActive(true);
-                    OnslotmanagerLevelTwo?.Invoke();
+                    OnSlotManagerLevelTwo?.Invoke();
                 }
             }
             else
@@ -263,7 +263,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
         {
             falseImage[value].transform.DOScale(0f, 0.5f).OnComplete(() =>
             {
-                OnslotmanagerLevelTwoFalseChoose?.Invoke();
+                OnSlotManagerLevelTwoFalseChoose?.Invoke();
                 falseImage[value].SetActive(false);
             });
         });

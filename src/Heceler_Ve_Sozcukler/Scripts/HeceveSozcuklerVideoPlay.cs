@@ -55,7 +55,7 @@ public class HeceveSozcuklerVideoPlay : MonoBehaviour
     private AudioClip _rightClip;
     private AudioClip _clipWord;
 
-    public static System.Action onNextButtonPreessed;
+    public static System.Action onNextButtonPressed;
     public static System.Action onBackButtonPressed;
 
     [SerializeField] private Button playPauseButton;
@@ -129,22 +129,22 @@ public class HeceveSozcuklerVideoPlay : MonoBehaviour
             _currentSlotIndex = 0;
         }
 
-        var hecelerAY = _targetLetterDataSo.heceler[_currentWordIndex].hecelerKelime.Split('-');
+        var heceler = _targetLetterDataSo.heceler[_currentWordIndex].hecelerKelime.Split('-');
 
-        if (hecelerAY.Length == 2)
+        if (heceler.Length == 2)
         {
             _isIkiHece = true;
-            leftString = hecelerAY[0];
-            rightString = hecelerAY[1];
+            leftString = heceler[0];
+            rightString = heceler[1];
             wordString = leftString + rightString;
             SpawnSlot(ikiHeceliSlotPrefab);
         }
-        else if (hecelerAY.Length == 3)
+        else if (heceler.Length == 3)
         {
             _isIkiHece = false;
-            leftString = hecelerAY[0];
-            centerString = hecelerAY[1];
-            rightString = hecelerAY[2];
+            leftString = heceler[0];
+            centerString = heceler[1];
+            rightString = heceler[2];
 
             wordString = leftString + centerString + rightString;
             SpawnSlot(ucHeceliSlotPrefab);
@@ -221,7 +221,7 @@ public class HeceveSozcuklerVideoPlay : MonoBehaviour
         _isPlay = true;
         Time.timeScale = 1f;
 
-        onNextButtonPreessed?.Invoke();
+        onNextButtonPressed?.Invoke();
     }
 
     public void BackButtonPressed()

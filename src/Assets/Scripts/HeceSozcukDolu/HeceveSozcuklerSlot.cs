@@ -40,7 +40,7 @@ public class HeceveSozcuklerSlot : MonoBehaviour
     public static System.Action onPressedOtherSlot;
     public static System.Action onFinishedAudioClip;
     bool _isImage;
-    bool _isPreessed;
+    bool _isPressed;
 
     private void Awake()
     {
@@ -56,7 +56,7 @@ public class HeceveSozcuklerSlot : MonoBehaviour
     private void OnEnable()
     {
 
-        HeceveSozcuklerVideoPlay.onNextButtonPreessed += OpenAllTexts;
+        HeceveSozcuklerVideoPlay.onNextButtonPressed += OpenAllTexts;
         onPressedOtherSlot += PressedOtherSlot;
         onFinishedAudioClip += FinishPressedSlotAnimation;
 
@@ -67,7 +67,7 @@ public class HeceveSozcuklerSlot : MonoBehaviour
 
     private void OnDisable()
     {
-        HeceveSozcuklerVideoPlay.onNextButtonPreessed -= OpenAllTexts;
+        HeceveSozcuklerVideoPlay.onNextButtonPressed -= OpenAllTexts;
         onPressedOtherSlot -= PressedOtherSlot;
         onFinishedAudioClip -= FinishPressedSlotAnimation;
 
@@ -248,14 +248,14 @@ public class HeceveSozcuklerSlot : MonoBehaviour
         {
             HeceveSozcuklerVideoPlay.instance.PressedAnySlot(this.gameObject);
         }
-        _isPreessed = true;
+        _isPressed = true;
 
 
     }
 
     void FinishPressedSlotAnimation()
     {
-        _isPreessed = false;
+        _isPressed = false;
     }
 
     
@@ -280,16 +280,16 @@ public class HeceveSozcuklerSlot : MonoBehaviour
         if (isPlaying)
             return;
 
-        if (_isPreessed)
+        if (_isPressed)
             return;
 
 
         onPressedOtherSlot?.Invoke();
-        _isPreessed = true;
-        var test = heceObject.transform.parent;
-        if (test != null)
+        _isPressed = true;
+        var parent = heceObject.transform.parent;
+        if (parent != null)
         {
-            heceObject.transform.SetSiblingIndex(test.childCount - 1);
+            heceObject.transform.SetSiblingIndex(parent.childCount - 1);
         }
 
         heceObject.transform.DOScale(Vector3.one * 2, audioClip.length * 1.5f).OnComplete(() =>

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public class EtkinlikZamaniPanel : MonoBehaviour
 {
-    public static EtkinlikZamaniPanel instace;
+    public static EtkinlikZamaniPanel instance;
     [HideInInspector] public bool isGameStart;
     [HideInInspector] public bool isGameOver;
 
@@ -71,7 +71,7 @@ public class EtkinlikZamaniPanel : MonoBehaviour
 
     private void Awake()
     {
-        instace = this;
+        instance = this;
         currentLetterId = (int)GameManager.instance.GetLetter();
 
     }

@@ -59,10 +59,10 @@ public class SlotManager : MonoBehaviour
         _choose = 0;
     }
 
-    public void SetSounds(AudioClip wordSound, AudioClip truClip, AudioClip falseClip, AudioClip tikSound)
+    public void SetSounds(AudioClip wordSound, AudioClip trueClip, AudioClip falseClip, AudioClip tikSound)
     {
         _wordSound = wordSound;
-        _trueSound = truClip;
+        _trueSound = trueClip;
         _falseSound = falseClip;
         _tikSound = tikSound;
     }

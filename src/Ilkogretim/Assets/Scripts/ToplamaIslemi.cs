@@ -50,10 +50,10 @@ public class ToplamaIslemi : MonoBehaviour
     {
         GenerateQuestion(); // Ýlk soruyu rastgele oluþtur
         audioSource.PlayOneShot(baslangicSesi);
-        StartCoroutine(EnabledButons());
+        StartCoroutine(EnabledButtons());
     }
 
-    IEnumerator EnabledButons()
+    IEnumerator EnabledButtons()
     {
         foreach (var item in buttons)
         {

@@ -313,7 +313,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
                 delay = 2f;
             }
 
-            StartCoroutine(PLaySoundInList(_buttonSes, delay));
+            StartCoroutine(PlaySoundInList(_buttonSes, delay));
         }
         else if (_wave > 3 && _wave < 7)
         {
@@ -340,7 +340,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
             fourTextsList[1].text = wordList[wordList.Count-1].ToString();
             fourTextsList[2].text = usedWordList[randomText3].ToString();
 
-            StartCoroutine(PLaySoundInList(_buttonSes, 2f));
+            StartCoroutine(PlaySoundInList(_buttonSes, 2f));
 
             if (_wave == 4)
             {
@@ -385,7 +385,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
             }
             
 
-            StartCoroutine(PLaySoundInList(_buttonSes, 2f));
+            StartCoroutine(PlaySoundInList(_buttonSes, 2f));
 
             if (_wave == 7)
             {
@@ -518,7 +518,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
         }
     }
 
-    IEnumerator PLaySoundInList(AudioClip clip, float delay)
+    IEnumerator PlaySoundInList(AudioClip clip, float delay)
     {
         yield return new WaitForSeconds(delay);
         audioSource.PlayOneShot(clip);

@@ -59,7 +59,7 @@ public class UcHeceliSlot : MonoBehaviour
 
     private void OnEnable()
     {
-        HeceveSozcuklerVideoPlay.onNextButtonPreessed += OpenAllTexts;
+        HeceveSozcuklerVideoPlay.onNextButtonPressed += OpenAllTexts;
         HeceveSozcuklerSlot.onPressedOtherSlot += PressedOtherSlot;
         HeceveSozcuklerSlot.onFinishedAudioClip += FinishPressedSlotAnimation;
 
@@ -70,7 +70,7 @@ public class UcHeceliSlot : MonoBehaviour
 
     private void OnDisable()
     {
-        HeceveSozcuklerVideoPlay.onNextButtonPreessed -= OpenAllTexts;
+        HeceveSozcuklerVideoPlay.onNextButtonPressed -= OpenAllTexts;
         HeceveSozcuklerSlot.onPressedOtherSlot -= PressedOtherSlot;
         HeceveSozcuklerSlot.onFinishedAudioClip -= FinishPressedSlotAnimation;
 
@@ -278,12 +278,12 @@ public class UcHeceliSlot : MonoBehaviour
             HeceveSozcuklerVideoPlay.instance.PressedAnySlot(gameObject);
         }
 
-        _isPreessed = true;
+        _isPressed = true;
     }
 
     private void FinishPressedSlotAnimation()
     {
-        _isPreessed = false;
+        _isPressed = false;
     }
 
     public void LeftTextButton()
@@ -306,7 +306,7 @@ public class UcHeceliSlot : MonoBehaviour
         PlayAudioClip(wordClip, wordObject);
     }
 
-    private bool _isPreessed;
+    private bool _isPressed;
 
     void PlayAudioClip(AudioClip audioClip, GameObject heceObject)
     {
@@ -315,13 +315,13 @@ public class UcHeceliSlot : MonoBehaviour
             return;
         }
 
-        if (_isPreessed)
+        if (_isPressed)
         {
             return;
         }
 
         onPressedOtherSlot?.Invoke();
-        _isPreessed = true;
+        _isPressed = true;
 
         Transform parent = heceObject.transform.parent;
         if (parent != null)
