@@ -16,7 +16,7 @@ public class VideoProgressBar : MonoBehaviour, IPointerDownHandler, IDragHandler
     void Update()
     {
         if (videoPlayer.frameCount > 0)
-            progress.fillAmount = (float)videoPlayer.frame / (float)videoPlayer.frameCount;
+            progress.fillAmount = (float)videoPlayer.frame / videoPlayer.frameCount;
     }
 
     public void OnDrag(PointerEventData eventData)

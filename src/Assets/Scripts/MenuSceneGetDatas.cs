@@ -37,8 +37,8 @@ public class MenuSceneGetDatas : MonoBehaviour
     private void Awake()
     {
         _letterId = GameManager.instance.GetLetter();
-        _harfText.text = (GameManager.instance.letterDataSo[_letterId].harf_kucuk + " " +
-                          GameManager.instance.letterDataSo[_letterId].harf_buyuk).ToString();
+        _harfText.text = GameManager.instance.letterDataSo[_letterId].harf_kucuk + " " +
+                         GameManager.instance.letterDataSo[_letterId].harf_buyuk;
         _lettersManager.letterId = _letterId;
         if (!GameManager.instance.renkliHeceler)
         {

@@ -60,9 +60,9 @@ public class SlotManagerLevel3 : MonoBehaviour
             otherIndex2 = 0;
         }
 
-        buttonText[index].text = splitKelimeler[0].ToString().ToLower();
-        buttonText[otherIndex].text = splitKelimeler[1].ToString().ToLower();
-        buttonText[otherIndex2].text = splitKelimeler[2].ToString().ToLower();
+        buttonText[index].text = splitKelimeler[0].ToLower();
+        buttonText[otherIndex].text = splitKelimeler[1].ToLower();
+        buttonText[otherIndex2].text = splitKelimeler[2].ToLower();
 
         if (firstWord == secondWord)
         {
@@ -93,14 +93,13 @@ public class SlotManagerLevel3 : MonoBehaviour
                 if (_choose == 1)
                 {
                     index = otherIndex;
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
-                    string s = firstWord + secondWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -121,14 +120,13 @@ public class SlotManagerLevel3 : MonoBehaviour
                 _choose++;
                 if (_choose == 1)
                 {
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
-                    string s = firstWord + secondWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -178,10 +176,10 @@ public class SlotManagerLevel3 : MonoBehaviour
             buttons[i].GetComponent<Button>().interactable = true;
         }
 
-        wordText.text = "".ToString();
+        wordText.text = "";
         for (int i = 0; i < buttonText.Count; i++)
         {
-            buttonText[i].text = "".ToString();
+            buttonText[i].text = "";
         }
     }
 }

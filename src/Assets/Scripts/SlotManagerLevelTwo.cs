@@ -61,9 +61,9 @@ public class SlotManagerLevelTwo : MonoBehaviour
             otherIndex2 = 0;
         }
 
-        buttonText[index].text = splitKelimeler[0].ToString().ToLower();
-        buttonText[otherIndex].text = splitKelimeler[1].ToString().ToLower();
-        buttonText[otherIndex2].text = splitKelimeler[2].ToString().ToLower();
+        buttonText[index].text = splitKelimeler[0].ToLower();
+        buttonText[otherIndex].text = splitKelimeler[1].ToLower();
+        buttonText[otherIndex2].text = splitKelimeler[2].ToLower();
 
         _isBirIkiAyni = _isBirUcAyni = _isIkiUcAyni = false;
         if (firstWord == secondWord && firstWord != thirdWord)
@@ -99,22 +99,20 @@ public class SlotManagerLevelTwo : MonoBehaviour
                 if (_choose == 1)
                 {
                     index = otherIndex;
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
                     index = otherIndex2;
-                    string s = firstWord + secondWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 3)
                 {
-                    string s = firstWord + secondWord + thirdWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord + thirdWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -134,22 +132,20 @@ public class SlotManagerLevelTwo : MonoBehaviour
                 _choose++;
                 if (_choose == 1)
                 {
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
                     index = otherIndex2;
-                    string s = firstWord + secondWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 3)
                 {
-                    string s = firstWord + secondWord + thirdWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord + thirdWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -172,14 +168,13 @@ public class SlotManagerLevelTwo : MonoBehaviour
                     if (_choose == 1)
                     {
                         index = otherIndex;
-                        wordText.text = firstWord.ToString();
+                        wordText.text = firstWord;
                         buttons[value].SetActive(false);
                         audioSource.PlayOneShot(_tikSound);
                     }
                     else if (_choose == 2)
                     {
-                        string s = firstWord + secondWord;
-                        wordText.text = s.ToString();
+                        wordText.text = firstWord + secondWord;
                         buttons[value].SetActive(false);
                         audioSource.PlayOneShot(_tikSound);
                     }
@@ -195,8 +190,7 @@ public class SlotManagerLevelTwo : MonoBehaviour
 
                 if (_choose == 3)
                 {
-                    string s = firstWord + secondWord + thirdWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord + thirdWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -218,22 +212,20 @@ public class SlotManagerLevelTwo : MonoBehaviour
                 _choose++;
                 if (_choose == 1)
                 {
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
                     index = otherIndex2;
-                    string s = firstWord + secondWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 3)
                 {
-                    string s = firstWord + secondWord + thirdWord;
-                    wordText.text = s.ToString();
+                    wordText.text = firstWord + secondWord + thirdWord;
                     buttons[tempValue].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -282,10 +274,10 @@ public class SlotManagerLevelTwo : MonoBehaviour
             item.SetActive(true);
         }
 
-        wordText.text = "".ToString();
+        wordText.text = "";
         for (int i = 0; i < buttonText.Count; i++)
         {
-            buttonText[i].text = "".ToString();
+            buttonText[i].text = "";
         }
     }
 }

@@ -53,7 +53,7 @@ public class TextArea : MonoBehaviour
         
         textArea_txt.color = textColor;
 
-        textArea_txt.text = yazi.ToString();
+        textArea_txt.text = yazi;
 
         float toplamGenislik = left.sizeDelta.x + middle.sizeDelta.x + right.sizeDelta.x;
 
@@ -121,7 +121,7 @@ public class TextArea : MonoBehaviour
                 }
             }
             
-            textArea_txt.text = renkliMetin.ToString();
+            textArea_txt.text = renkliMetin;
         }
         else
         {
@@ -152,11 +152,11 @@ public class TextArea : MonoBehaviour
         if (isOzelIsim)
         {
             textYazi = char.ToUpper(textYazi[0]) + textYazi.Substring(1);
-            textArea_txt.text = textYazi.ToString();
+            textArea_txt.text = textYazi;
         }
         else
         {
-            textArea_txt.text = textYazi.ToString();
+            textArea_txt.text = textYazi;
         }
     }
 }

@@ -43,7 +43,7 @@ public class menu : MonoBehaviour
             PlayerPrefs.DeleteKey("Oyunacildi");
             menu_pnl.anchoredPosition = new Vector2(-1920, 0);
             zorluk_pnl.gameObject.SetActive(true);
-            zorluk_pnl.anchoredPosition = new Vector2(0, 0);
+            zorluk_pnl.anchoredPosition = Vector2.zero;
         }
         squ = DOTween.Sequence();
         PlayerPrefs.DeleteKey("çarpma");
@@ -119,7 +119,7 @@ public class menu : MonoBehaviour
     {
         squ.Append(menu_pnl.DOAnchorPos(new Vector2(-1920, 0), 0.8f));
         zorluk_pnl.gameObject.SetActive(true);
-        squ.Append(zorluk_pnl.DOAnchorPos(new Vector2(0, 0), 0.8f));
+        squ.Append(zorluk_pnl.DOAnchorPos(Vector2.zero, 0.8f));
     }
 
     public void Oyna_btn()

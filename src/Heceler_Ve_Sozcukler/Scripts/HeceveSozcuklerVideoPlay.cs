@@ -173,7 +173,7 @@ public class HeceveSozcuklerVideoPlay : MonoBehaviour
             _rightClip = _targetLetterDataSo.heceler[_currentWordIndex].hecelerSes[1];
             _clipWord = _targetLetterDataSo.heceler[_currentWordIndex].heceKelimeSes;
 
-            _clone.gameObject.TryGetComponent(out HeceveSozcuklerSlot ss);
+            _clone.TryGetComponent(out HeceveSozcuklerSlot ss);
 
             if (ss != null)
             {
@@ -194,7 +194,7 @@ public class HeceveSozcuklerVideoPlay : MonoBehaviour
             _rightClip = _targetLetterDataSo.heceler[_currentWordIndex].hecelerSes[2];
             _clipWord = _targetLetterDataSo.heceler[_currentWordIndex].heceKelimeSes;
 
-            _clone.gameObject.TryGetComponent(out UcHeceliSlot ss);
+            _clone.TryGetComponent(out UcHeceliSlot ss);
 
             if (ss != null)
             {

@@ -14,6 +14,6 @@ public class TextEdit : MonoBehaviour
     public void SetText(string value)
     {
         metin = value;
-        textMeshProUGUI.text = value.ToString();
+        textMeshProUGUI.text = value;
     }
 }

@@ -13,7 +13,7 @@ public class HeceCarkiLetter : MonoBehaviour
 
     private void Awake()
     {
-        _currentLetterId = (int)GameManager.instance.GetLetter();
+        _currentLetterId = GameManager.instance.GetLetter();
     }
     private void Start()
     {

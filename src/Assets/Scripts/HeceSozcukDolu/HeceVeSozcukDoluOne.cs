@@ -21,7 +21,7 @@ public class HeceVeSozcukDoluOne : MonoBehaviour
     {
         leftTextArea.yazi = letter1.ToString();
         rightTextArea.yazi = letter2.ToString();
-        wordTextArea.yazi = letter3.ToString();
+        wordTextArea.yazi = letter3;
 
 
     }

@@ -72,7 +72,7 @@ public class EtkinlikZamaniPanel : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        currentLetterId = (int)GameManager.instance.GetLetter();
+        currentLetterId = GameManager.instance.GetLetter();
 
     }
 

@@ -61,7 +61,7 @@ public class SanalKlavye : MonoBehaviour
         if (_isUpperLetter == false)
         {
             _isUpperLetter = true;
-            buyukKucukHarfText.text = "Küçük".ToString();
+            buyukKucukHarfText.text = "Küçük";
             foreach (var item in harfTextler)
             {
                 item.text = item.text.ToUpper();
@@ -71,7 +71,7 @@ public class SanalKlavye : MonoBehaviour
         else if (_isUpperLetter == true)
         {
             _isUpperLetter = false;
-            buyukKucukHarfText.text = "Büyük".ToString();
+            buyukKucukHarfText.text = "Büyük";
             foreach (var item in harfTextler)
             {
                 item.text = item.text.ToLower();

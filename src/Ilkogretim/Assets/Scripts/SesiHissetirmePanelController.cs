@@ -134,13 +134,13 @@ public class SesiHissetirmePanelController : MonoBehaviour
 
         rawImage.gameObject.SetActive(true);
         SetAlpha(1);
-        rawImage.transform.DOScale(new Vector3(0, 0, 0), 0.5f).From().SetDelay(1);
+        rawImage.transform.DOScale(Vector3.zero, 0.5f).From().SetDelay(1);
     }
 
     private void OnVideoPrepared(VideoPlayer vp)
     {
         SetAlpha(1);
-        rawImage.transform.DOScale(new Vector3(0, 0, 0), 0.5f).From();
+        rawImage.transform.DOScale(Vector3.zero, 0.5f).From();
     }
 
     private void CheckButtonImage()

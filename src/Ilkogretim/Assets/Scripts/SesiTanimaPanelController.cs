@@ -65,7 +65,7 @@ public class SesiTanimaPanelController : MonoBehaviour
         pausePlayButton.image.sprite = playSprite;
         rawImage.gameObject.SetActive(true);
         SetAlpha(1);
-        rawImage.transform.DOScale(new Vector3(0, 0, 0), 0.5f).From().SetDelay(1);
+        rawImage.transform.DOScale(Vector3.zero, 0.5f).From().SetDelay(1);
     }
 
     public void ReplayButton()

@@ -45,8 +45,8 @@ public class SlotManager : MonoBehaviour
         index = UnityEngine.Random.Range(0, buttonText.Count);
         otherIndex = buttonText.Count - 1 - index;
         
-        buttonText[index].text = words[0].ToString().ToLower();
-        buttonText[otherIndex].text = words[1].ToString().ToLower();
+        buttonText[index].text = words[0].ToLower();
+        buttonText[otherIndex].text = words[1].ToLower();
 
         if (firstWord == secondWord)
         {
@@ -77,14 +77,13 @@ public class SlotManager : MonoBehaviour
                 index = otherIndex;
                 if (_choose == 1)
                 {
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
-                    string wordToSpell = firstWord + secondWord;
-                    wordText.text = wordToSpell.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -105,14 +104,13 @@ public class SlotManager : MonoBehaviour
                 _choose++;
                 if (_choose == 1)
                 {
-                    wordText.text = firstWord.ToString();
+                    wordText.text = firstWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                 }
                 else if (_choose == 2)
                 {
-                    string wordToSpell = firstWord + secondWord;
-                    wordText.text = wordToSpell.ToString();
+                    wordText.text = firstWord + secondWord;
                     buttons[value].SetActive(false);
                     audioSource.PlayOneShot(_tikSound);
                     StartCoroutine(PlayWordSound());
@@ -157,10 +155,10 @@ public class SlotManager : MonoBehaviour
             item.SetActive(true);
         }
 
-        wordText.text = "".ToString();
+        wordText.text = "";
         for (int i = 0; i < buttonText.Count; i++)
         {
-            buttonText[i].text = "".ToString();
+            buttonText[i].text = "";
         }
     }
 }

@@ -288,7 +288,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
             _currentButton = Random.Range(0, threeTextsList.Count);
             _buttonSes = musicList[_randomMusic];
 
-            threeTextsList[_currentButton].text = wordList[_randomMusic].ToString();
+            threeTextsList[_currentButton].text = wordList[_randomMusic];
             usedWordList.Add(wordList[_randomMusic]);
             wordList.Remove(wordList[_randomMusic]);
 
@@ -298,8 +298,8 @@ public class SozcukBulmaPanelController : MonoBehaviour
             int randomText1 = Random.Range(0, wordList.Count);
             int randomText2 = Random.Range(1, wordList.Count);
             
-            threeTextsList[0].text = wordList[0].ToString();
-            threeTextsList[1].text = wordList[randomText2].ToString();
+            threeTextsList[0].text = wordList[0];
+            threeTextsList[1].text = wordList[randomText2];
 
             float delay = 1f;
 
@@ -325,7 +325,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
             _currentButton = Random.Range(0, fourTextsList.Count);
             _buttonSes = musicList[_randomMusic];
 
-            fourTextsList[_currentButton].text = wordList[_randomMusic].ToString();
+            fourTextsList[_currentButton].text = wordList[_randomMusic];
             usedWordList.Add(wordList[_randomMusic]);
             wordList.Remove(wordList[_randomMusic]);
 
@@ -336,9 +336,9 @@ public class SozcukBulmaPanelController : MonoBehaviour
             int randomText2 = Random.Range(1, wordList.Count);
             int randomText3 = Random.Range(1, usedWordList.Count-1);
 
-            fourTextsList[0].text = wordList[0].ToString();
-            fourTextsList[1].text = wordList[wordList.Count-1].ToString();
-            fourTextsList[2].text = usedWordList[randomText3].ToString();
+            fourTextsList[0].text = wordList[0];
+            fourTextsList[1].text = wordList[wordList.Count-1];
+            fourTextsList[2].text = usedWordList[randomText3];
 
             StartCoroutine(PlaySoundInList(_buttonSes, 2f));
 
@@ -357,7 +357,7 @@ public class SozcukBulmaPanelController : MonoBehaviour
             _currentButton = Random.Range(0, fiveTextsList.Count);
             _buttonSes = musicList[_randomMusic];
 
-            fiveTextsList[_currentButton].text = wordList[_randomMusic].ToString();
+            fiveTextsList[_currentButton].text = wordList[_randomMusic];
             usedWordList.Add(wordList[_randomMusic]);
             wordList.Remove(wordList[_randomMusic]);
 
@@ -371,17 +371,17 @@ public class SozcukBulmaPanelController : MonoBehaviour
 
             if (_wave < 9)
             {
-                fiveTextsList[0].text = wordList[randomText1].ToString();
-                fiveTextsList[1].text = usedWordList[0].ToString();
-                fiveTextsList[2].text = usedWordList[randomText3].ToString();
-                fiveTextsList[3].text = usedWordList[randomText4].ToString();
+                fiveTextsList[0].text = wordList[randomText1];
+                fiveTextsList[1].text = usedWordList[0];
+                fiveTextsList[2].text = usedWordList[randomText3];
+                fiveTextsList[3].text = usedWordList[randomText4];
             }
             else
             {
-                fiveTextsList[0].text = usedWordList[1].ToString();
-                fiveTextsList[1].text = usedWordList[0].ToString();
-                fiveTextsList[2].text = usedWordList[2].ToString();
-                fiveTextsList[3].text = usedWordList[3].ToString();
+                fiveTextsList[0].text = usedWordList[1];
+                fiveTextsList[1].text = usedWordList[0];
+                fiveTextsList[2].text = usedWordList[2];
+                fiveTextsList[3].text = usedWordList[3];
             }
             
 
