@@ -12,9 +12,9 @@ public class SesiHissetirmePanelController : MonoBehaviour
     public static SesiHissetirmePanelController instance;
 
     [Header("Video")]
-    [SerializeField] private VideoPlayer videoPlayer; // Video oynatmak için kullanacaðýmýz VideoPlayer bileþeni
-    [SerializeField] private RawImage rawImage; // Videoyu göstermek için kullanacaðýmýz RawImage bileþeni
-    public Button pausePlayButton; // Video oynatmaya baþlamak için kullanacaðýmýz Button bileþeni
+    [SerializeField] private VideoPlayer videoPlayer; // Video oynatmak için kullanacağımız VideoPlayer bileşeni
+    [SerializeField] private RawImage rawImage; // Videoyu göstermek için kullanacağımız RawImage bileşeni
+    public Button pausePlayButton; // Video oynatmaya başlamak için kullanacağımız Button bileşeni
     public Button sarkiButton;
     public Button tekerlemeBUtton;
     [Space(5)]
@@ -58,7 +58,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
         _videosPath.Clear();
         for (int i = 0; i < GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos.Length; i++)
         {
-            _videosPath.Add(Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos[i] + uzanti)); // Video dosyasýnýn yolunu alýyoruz
+            _videosPath.Add(Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiHissettirmeVideos[i] + uzanti)); // Video dosyasının yolunu alıyoruz
         }
 
         VideoPlayerController(PlayerPrefs.GetInt("SesiHis"));
@@ -83,7 +83,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
     public void ReplayButton()
     {
         videoPlayer.frame = 0;
-        videoPlayer.Play(); // Videoyu oynatýyoruz
+        videoPlayer.Play(); // Videoyu oynatıyoruz
         CheckButtonImage();
     }
 
@@ -97,7 +97,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
         }
         else
         {
-            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+            videoPlayer.Pause(); // Videoyu duraklatıyoruz
             pausePlayButton.image.sprite = playSprite;
         }
     }
@@ -105,7 +105,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
     void VideoEnded(VideoPlayer vp)
     {
         videoPlayer.frame = 0;
-        videoPlayer.Pause(); // Videoyu duraklatýyoruz
+        videoPlayer.Pause(); // Videoyu duraklatıyoruz
         pausePlayButton.image.sprite = playSprite;
 
     }
@@ -124,12 +124,12 @@ public class SesiHissetirmePanelController : MonoBehaviour
 
     private void VideoPlayerController(int id)
     {
-        videoPlayer.url = _videosPath[id]; // Video dosyasýnýn yolunu VideoPlayer'a atýyoruz
-        videoPlayer.Prepare(); // Videoyu hazýrlýyoruz
+        videoPlayer.url = _videosPath[id]; // Video dosyasının yolunu VideoPlayer'a atıyoruz
+        videoPlayer.Prepare(); // Videoyu hazırlıyoruz
         videoPlayer.prepareCompleted += (VideoPlayer source) =>
         {
             videoPlayer.frame = 0;
-            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+            videoPlayer.Pause(); // Videoyu duraklatıyoruz
         };
 
         rawImage.gameObject.SetActive(true);
@@ -145,7 +145,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
 
     private void CheckButtonImage()
     {
-        if (videoPlayer.isPlaying) // Eðer video oynatýlýyorsa
+        if (videoPlayer.isPlaying) // Eğer video oynatılıyorsa
             pausePlayButton.image.sprite = pauseSprite;
         else
             pausePlayButton.image.sprite = playSprite;

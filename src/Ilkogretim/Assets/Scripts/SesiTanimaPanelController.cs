@@ -11,9 +11,9 @@ public class SesiTanimaPanelController : MonoBehaviour
 {
     public static SesiTanimaPanelController instance;
 
-    [SerializeField] private VideoPlayer videoPlayer; // Video oynatmak için kullanacaðýmýz VideoPlayer bileþeni
-    [SerializeField] private RawImage rawImage; // Videoyu göstermek için kullanacaðýmýz RawImage bileþeni
-    public Button pausePlayButton; // Video oynatmaya baþlamak için kullanacaðýmýz Button bileþeni
+    [SerializeField] private VideoPlayer videoPlayer; // Video oynatmak için kullanacağımız VideoPlayer bileşeni
+    [SerializeField] private RawImage rawImage; // Videoyu göstermek için kullanacağımız RawImage bileşeni
+    public Button pausePlayButton; // Video oynatmaya başlamak için kullanacağımız Button bileşeni
     [Space(5)]
     public Sprite playSprite;
     public Sprite pauseSprite;
@@ -52,14 +52,14 @@ public class SesiTanimaPanelController : MonoBehaviour
 
     private void SesiTanimaButton()
     {
-        _videoPath = Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiTanimaVideo + uzanti); // Video dosyasýnýn yolunu alýyoruz
+        _videoPath = Path.Combine(Application.streamingAssetsPath, GameManager.instance.letterDataSo[_currentLetterId].sesiTanimaVideo + uzanti); // Video dosyasının yolunu alıyoruz
 
-        videoPlayer.url = _videoPath; // Video dosyasýnýn yolunu VideoPlayer'a atýyoruz
-        videoPlayer.Prepare(); // Videoyu hazýrlýyoruz
+        videoPlayer.url = _videoPath; // Video dosyasının yolunu VideoPlayer'a atıyoruz
+        videoPlayer.Prepare(); // Videoyu hazırlıyoruz
         videoPlayer.prepareCompleted += (VideoPlayer source) =>
         {
             videoPlayer.frame = 0;
-            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+            videoPlayer.Pause(); // Videoyu duraklatıyoruz
         };
 
         pausePlayButton.image.sprite = playSprite;
@@ -71,7 +71,7 @@ public class SesiTanimaPanelController : MonoBehaviour
     public void ReplayButton()
     {
         videoPlayer.frame = 0;
-        videoPlayer.Play(); // Videoyu oynatýyoruz
+        videoPlayer.Play(); // Videoyu oynatıyoruz
     }
 
     public void PlayPauseButton()
@@ -84,7 +84,7 @@ public class SesiTanimaPanelController : MonoBehaviour
         }
         else
         {
-            videoPlayer.Pause(); // Videoyu duraklatýyoruz
+            videoPlayer.Pause(); // Videoyu duraklatıyoruz
             pausePlayButton.image.sprite = playSprite;
         }
     }
@@ -93,7 +93,7 @@ public class SesiTanimaPanelController : MonoBehaviour
     {
         Debug.Log("Video tamamlandi.");
         videoPlayer.frame = 0;
-        videoPlayer.Pause(); // Videoyu duraklatýyoruz
+        videoPlayer.Pause(); // Videoyu duraklatıyoruz
         pausePlayButton.image.sprite = playSprite;
     }
 

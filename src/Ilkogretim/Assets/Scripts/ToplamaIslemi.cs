@@ -14,8 +14,8 @@ public class ToplamaIslemi : MonoBehaviour
     public GameObject dogruEffect, yanlisEffect;
     public TextMeshProUGUI questionText; // Soru texti
     public TextMeshProUGUI[] answerTexts; // Cevap textleri
-    private int correctAnswer; // Doðru cevap
-    private List<int> wrongAnswers = new List<int>(); // Yanlýþ cevaplar listesi
+    private int correctAnswer; // Doğru cevap
+    private List<int> wrongAnswers = new List<int>(); // Yanlış cevaplar listesi
     public Button[] buttons;
     private int _num1;
     private int _num2;
@@ -42,13 +42,13 @@ public class ToplamaIslemi : MonoBehaviour
             audioSource.mute = true;
         }
 
-        StartGame(); // Oyunu baþlat
+        StartGame(); // Oyunu başlat
     }
 
 
     public void StartGame()
     {
-        GenerateQuestion(); // Ýlk soruyu rastgele oluþtur
+        GenerateQuestion(); // İlk soruyu rastgele oluştur
         audioSource.PlayOneShot(baslangicSesi);
         StartCoroutine(EnabledButtons());
     }
@@ -69,13 +69,13 @@ public class ToplamaIslemi : MonoBehaviour
 
     void GenerateQuestion()
     {
-        _num1 = Random.Range(1, maxToplam); // Rasgele bir sayý üret
-        _num2 = Random.Range(1, maxToplam - _num1); // Toplanacak ikinci rasgele sayý
-        correctAnswer = _num1 + _num2; // Doðru cevap
+        _num1 = Random.Range(1, maxToplam); // Rasgele bir sayı üret
+        _num2 = Random.Range(1, maxToplam - _num1); // Toplanacak ikinci rasgele sayı
+        correctAnswer = _num1 + _num2; // Doğru cevap
 
-        wrongAnswers.Clear(); // Eski yanlýþ cevaplarý sýfýrla
+        wrongAnswers.Clear(); // Eski yanlış cevapları sıfırla
 
-        // Yanlýþ cevaplarý olþtur
+        // Yanlış cevapları olştur
         while (wrongAnswers.Count < answerTexts.Length - 1)
         {
             int wrongAnswer = Random.Range(1, maxToplam);
@@ -85,14 +85,14 @@ public class ToplamaIslemi : MonoBehaviour
             }
         }
 
-        // Yanlýþ cevaplarý karýþtýr
+        // Yanlış cevapları karıştır
         ShuffleAnswers();
 
         questionText.text = _num1 + " + " + _num2 + " = ?";// Soru textini güncelle
 
-        int randomIndex = Random.Range(0, answerTexts.Length); // Cevap textlerine rastgele sayý seçimi yap
+        int randomIndex = Random.Range(0, answerTexts.Length); // Cevap textlerine rastgele sayı seçimi yap
 
-        for (int i = 0, w = 0; i < answerTexts.Length; i++) // Yanlýþ cevaplarý cevap textlerine yerleþtir
+        for (int i = 0, w = 0; i < answerTexts.Length; i++) // Yanlış cevapları cevap textlerine yerleştir
         {
             if (i == randomIndex)
             {
@@ -101,12 +101,12 @@ public class ToplamaIslemi : MonoBehaviour
             answerTexts[i].text = wrongAnswers[w++].ToString();
         }
 
-        answerTexts[randomIndex].text = correctAnswer.ToString(); // Doðru cevabý rastgele bir cevap textine yerleþtir
+        answerTexts[randomIndex].text = correctAnswer.ToString(); // Doğru cevabı rastgele bir cevap textine yerleştir
     }
 
     void ShuffleAnswers()
     {
-        // Wrong cevaplarý karýþtýrma iþlemi
+        // Wrong cevapları karıştırma işlemi
         for (int i = 0; i < wrongAnswers.Count; i++)
         {
             int temp = wrongAnswers[i];
@@ -120,7 +120,7 @@ public class ToplamaIslemi : MonoBehaviour
     {
         int chosenAnswer = int.Parse(chosenAnswerText.text);
 
-        // Seçilen cevabýn doðruluðunu kontrol et
+        // Seçilen cevabın doğruluğunu kontrol et
         if (chosenAnswer == correctAnswer)
         {
             questionText.text = _num1 + " + " + _num2 + " = " + correctAnswer;
