@@ -170,7 +170,7 @@ public class UcHeceliSlot : MonoBehaviour
         heceObject.SetActive(true);
         HeceveSozcuklerVideoPlay.instance.audioSource.PlayOneShot(heceClip);
 
-        _tweenFirst = (heceObject.transform.DOScale(Vector3.one * 2, heceClip.length * 1.5f)).OnComplete(() =>
+        _tweenFirst = heceObject.transform.DOScale(Vector3.one * 2, heceClip.length * 1.5f).OnComplete(() =>
         {
             _tweenSecond = heceObject.transform.DOScale(Vector3.one, heceClip.length).OnComplete(() =>
             {
@@ -331,7 +331,7 @@ public class UcHeceliSlot : MonoBehaviour
 
         float clipLength = audioClip != null ? audioClip.length : 0f;
 
-        _tweenFirst = (heceObject.transform.DOScale(Vector3.one * 2, clipLength * 1.5f)).OnComplete(() =>
+        _tweenFirst = heceObject.transform.DOScale(Vector3.one * 2, clipLength * 1.5f).OnComplete(() =>
         {
             _tweenSecond = heceObject.transform.DOScale(Vector3.one, clipLength).OnComplete(() =>
             {
