@@ -8,7 +8,9 @@ public class CumleTests : Game
     static void Complete(string slot)
     {
         var group = (Get<CumleTamamlamaSlotThree>(slot)?.wordGroup ?? Get<CumleTamamalamaSlotFour>(slot)?.wordGroup ?? Get<CumleTamamlamaSlotFive>(slot).wordGroup).Split(", ");
+        var sounds = Reported("sound").Length;
         Press(slot, group.Last());
+        Assert.Equal(new[] { "trueSound" }, Reported("sound").Skip(sounds));
         Assert.DoesNotContain("_ _ _ _", Text(slot + "/cumleText"));
         Press(slot, group.Last());
         Wait(2.6f);
@@ -80,6 +82,7 @@ public class CumleTests : Game
         Wait(1.1f);
         for (int i = 0; i < 3; i++) Build("slot3");
         Assert.True(Get("level2").activeSelf);
+        Assert.Equal("Ece eski etek giydi", Sentence("slot4"));
         for (int i = 0; i < 3; i++) Build("slot4");
         Assert.True(Get("winEffect").activeSelf);
         Assert.Equal("tebriklerSes", Reported("sound").Last());

@@ -48,6 +48,16 @@ public class HeceTests : Game
             Assert.Equal("el", Reported("sound").Last());
             Wait(3);
         }
+        Load(9);
+        Wait(8.2f);
+        Click("nextButton");
+        Wait(0.5f);
+        Assert.Equal("2 / 8", Text("counterText"));
+        for (int i = 0; i < 4; i++) Click("nextButton");
+        Wait(10.7f);
+        Click("nextButton");
+        Wait(0.5f);
+        Assert.Equal("7 / 8", Text("counterText"));
     }
 
     [Fact]
@@ -61,6 +71,10 @@ public class HeceTests : Game
         Click("playPauseButton");
         Wait(8.6f);
         Assert.Equal("2 / 8", Text("counterText"));
+        Slot(0).GetComponent<HeceveSozcuklerSlot>().leftClip = null;
+        Click("targetPos[0]/IkiHeceliSlot(Clone)/leftObject");
+        Wait(0.1f);
+        NoErrors();
         Assert.True(Engine.Click("targetPos[0]/IkiHeceliSlot(Clone)/rightObject"));
         Assert.Equal("ma", Reported("sound").Last());
         Assert.Equal("1 / 8", Text("counterText"));

@@ -60,10 +60,10 @@ public class KlavyeTests : Game
     static string Lines => Text("satir0") + "|" + Text("satir1") + "|" + Text("satir2");
 
     [Theory]
-    [InlineData("KlavyeYazma", "abcdefghijklmnop|q|", "abcdefghijklmno|q|")]
-    [InlineData("MeasureText", "abcdefghijklmnop|q|", "abcdefghijklmno|q|")]
-    [InlineData("AutoTextField", "abcdefghijklmnop||", "abcdefghijklmnop||")]
-    public void ComputerKeyboardFillsLinesWrapsAndDeletes(string scene, string afterDeletes, string afterReturnsPastTheLastLine)
+    [InlineData("KlavyeYazma", "abcdefghijklmnop|q|", "abcdefghijklmno|q|", "abcdefghijklmnox|qxxxxxxxxxxxxxxx|xxxxxxxxxxxxxxxx")]
+    [InlineData("MeasureText", "abcdefghijklmnop|q|", "abcdefghijklmno|q|", "abcdefghijklmnox|qxxxxxxxxxxxxxxx|xxxxxxxxxxxxxxxx")]
+    [InlineData("AutoTextField", "abcdefghijklmnop||", "abcdefghijklmnop||", "abcdefghijklmnop|xxxxxxxxxxxxxxxx|xxxxxxxxxxxxxxxx")]
+    public void ComputerKeyboardFillsLinesWrapsAndDeletes(string scene, string afterDeletes, string afterReturnsPastTheLastLine, string afterTypingPastEveryLine)
     {
         Load(scene);
         Engine.Key("abcdefghijklmnopqr");
@@ -72,5 +72,7 @@ public class KlavyeTests : Game
         Assert.Equal(afterDeletes, Lines);
         Engine.Key("\n\n\b");
         Assert.Equal(afterReturnsPastTheLastLine, Lines);
+        Engine.Key(new string('x', 40));
+        Assert.Equal(afterTypingPastEveryLine, Lines);
     }
 }

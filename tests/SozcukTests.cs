@@ -100,7 +100,7 @@ public class SozcukTests : Game
         for (int i = 0; i < 6; i++) Spell("slot2_" + i, 3);
         Wait(2.6f);
         Assert.True(Get("level3").activeSelf);
-        Assert.Equal("fazlaHece", Reported("sound").Last());
+        Assert.Single(Reported("sound"), "fazlaHece");
         for (int i = 0; i < 6; i++) Spell("slot3_" + i, 2);
         Wait(1.1f);
         Assert.True(Get("winEffect").activeSelf);
@@ -143,5 +143,15 @@ public class SozcukTests : Game
         Press("slot2_0", "ya");
         Press("slot2_0", "ka");
         Assert.Equal("kayaka", Text("slot2_0/wordText"));
+        Load(12);
+        Click("baslatButton");
+        Wait(1.1f);
+        foreach (var s in Enumerable.Range(0, 6).Select(i => "slot1_" + i).Where(s => Word(s) != "de-de").Take(3))
+        {
+            Press(s, Word(s).Split('-')[1]);
+            Wait(1.1f);
+        }
+        Assert.True(Get("gameOverEffect").activeSelf);
+        Assert.Single(Reported("sound"), "hakkinBittiSes");
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -76,6 +78,9 @@ public class VideoTests : Game
         Assert.Equal("e_sesi_tanima.webm", Path.GetFileName(Video.url));
         Assert.False(Video.GetDirectAudioMute(0));
         PlaysPausesReplaysAndRewindsAtTheEnd();
+        Click("pausePlayButton");
+        Wait(4);
+        Assert.Equal(2, Reported("log").Count(l => l == "Video tamamlandi."));
         Load(0);
         Click("sesButton");
         Load(4);

@@ -239,7 +239,6 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
             {
                 healths[0].SetActive(false);
                 GameFinish(gameOverEffect, hakkinBittiSes);
-                audioSource.PlayOneShot(hakkinBittiSes);
                 _isGameStart = false;
             }
         }
@@ -364,7 +363,6 @@ public class SozcukBulmaHeceBirlestirme : MonoBehaviour
             musicList.Remove(musicList[_randomWord]);
         }
 
-        audioSource.PlayOneShot(fazlaHece);
         StartCoroutine(StartLevelThree());
     }
 

@@ -243,7 +243,7 @@ public class CumleTamamlamaCumleOlusturma : MonoBehaviour
         }
         if (sentencesList4.Count > 1)
         {
-            _randomWord = Random.Range(0, sentencesList4.Count-1);
+            _randomWord = Random.Range(0, sentencesList4.Count);
         }
         else if (sentencesList4.Count == 1)
         {

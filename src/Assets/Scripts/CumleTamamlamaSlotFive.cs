@@ -113,7 +113,6 @@ public class CumleTamamlamaSlotFive : MonoBehaviour
             cumleText.SetText(str);
             audioSource.PlayOneShot(_trueSound);
             StartCoroutine(PlayWordSound());
-            audioSource.PlayOneShot(_trueSound);
         }
         else
         {

@@ -50,6 +50,7 @@ public class SanalKlavyeController : MonoBehaviour
         if (preferredWidth >= width)
         {
             textMeshPros[activeTextIndex].text = textMeshPros[activeTextIndex].text.Substring(0, textMeshPros[activeTextIndex].text.Length - 1);
+            if (activeTextIndex == textMeshPros.Count - 1) return;
             activeTextIndex = (activeTextIndex + 1) % textMeshPros.Count; 
             ActivateTextMeshPro(activeTextIndex);
             textMeshPros[activeTextIndex].text += c;

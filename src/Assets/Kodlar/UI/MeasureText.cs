@@ -42,6 +42,7 @@ public class MeasureText : MonoBehaviour
                 if (preferredWidth >= textFieldWidth)
                 {
                     textMeshPros[activeTextIndex].text = textMeshPros[activeTextIndex].text.Substring(0, textMeshPros[activeTextIndex].text.Length - 1);
+                    if (activeTextIndex == textMeshPros.Count - 1) continue;
                     activeTextIndex = (activeTextIndex + 1) % textMeshPros.Count;
                     ActivateTextMeshPro(activeTextIndex);
                     textMeshPros[activeTextIndex].text += c;

@@ -200,6 +200,7 @@ public class HeceveSozcuklerSlot : MonoBehaviour
             return;
 
         _isStop = true;
+        StopAllCoroutines();
         _tweenFirst.Kill();
         _tweenSecond.Kill();
         _tweenLeftFill.Kill();
@@ -292,9 +293,11 @@ public class HeceveSozcuklerSlot : MonoBehaviour
             heceObject.transform.SetSiblingIndex(parent.childCount - 1);
         }
 
-        heceObject.transform.DOScale(Vector3.one * 2, audioClip.length * 1.5f).OnComplete(() =>
+        float clipLength = audioClip != null ? audioClip.length : 0f;
+
+        heceObject.transform.DOScale(Vector3.one * 2, clipLength * 1.5f).OnComplete(() =>
         {
-            heceObject.transform.DOScale(Vector3.one, audioClip.length).OnComplete(() =>
+            heceObject.transform.DOScale(Vector3.one, clipLength).OnComplete(() =>
             {
                 onFinishedAudioClip?.Invoke();
             });

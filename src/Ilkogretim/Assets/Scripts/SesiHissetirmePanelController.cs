@@ -93,6 +93,7 @@ public class SesiHissetirmePanelController : MonoBehaviour
         {
             videoPlayer.Play();
             pausePlayButton.image.sprite = pauseSprite;
+            videoPlayer.loopPointReached -= VideoEnded;
             videoPlayer.loopPointReached += VideoEnded;
         }
         else

@@ -80,6 +80,7 @@ public class SesiTanimaPanelController : MonoBehaviour
         {
             videoPlayer.Play();
             pausePlayButton.image.sprite = pauseSprite;
+            videoPlayer.loopPointReached -= VideoEnded;
             videoPlayer.loopPointReached += VideoEnded;
         }
         else

@@ -216,6 +216,7 @@ public class UcHeceliSlot : MonoBehaviour
         }
 
         _isStop = true;
+        StopAllCoroutines();
 
         _tweenFirst.Kill();
         _tweenSecond.Kill();
