@@ -24,13 +24,14 @@ public static class Program
                     break;
                 case "press":
                     var p = arg.Split(' ');
-                    if (p.Length < 2 || !Engine.Press(p[0], float.Parse(p[1], CultureInfo.InvariantCulture))) Console.WriteLine("nothing to press: " + arg);
+                    if (p.Length < 2 || !float.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x) || !Engine.Press(p[0], x)) Console.WriteLine("nothing to press: " + arg);
                     break;
                 case "key":
                     Engine.Key(arg.Replace("\\n", "\n").Replace("\\b", "\b"));
                     break;
                 case "wait":
-                    Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                    if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) Engine.Run(seconds);
+                    else Console.WriteLine("not a number of seconds: " + arg);
                     break;
                 case "show":
                     foreach (var shown in Show()) Console.WriteLine(shown);

@@ -100,4 +100,18 @@ public class VideoTests : Game
         Assert.True(Engine.Press("videoBar", 0.75f));
         Assert.InRange(Video.frame, 67, 69);
     }
+
+    [Fact]
+    public void ThePlayerAnswersANumberItCannotReadAndGoesOn()
+    {
+        var output = new StringWriter();
+        var stdout = Console.Out;
+        Console.SetOut(output);
+        Console.SetIn(new StringReader("wait x\npress videoBar x\nwait 0.1\nshow\n"));
+        Program.Main(new[] { "4" });
+        Console.SetOut(stdout);
+        Assert.Contains("not a number of seconds: x", output.ToString());
+        Assert.Contains("nothing to press: videoBar x", output.ToString());
+        Assert.Contains("videoPlayer: ", output.ToString());
+    }
 }
